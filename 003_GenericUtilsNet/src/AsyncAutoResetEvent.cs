@@ -1,0 +1,70 @@
+using System.Collections.Generic;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace GenericUtilsNet {
+	public class AsyncAutoResetEvent {
+		private readonly Queue< TaskCompletionSource< bool > > m_waits = new Queue< TaskCompletionSource< bool > >();
+
+		private bool m_signaled;
+
+		private static readonly Task s_completed = Task.FromResult( true );
+
+		public AsyncAutoResetEvent( bool set = false ) {
+			m_signaled = set;
+		}
+
+		public Task WaitAsync() {
+			lock( m_waits ) {
+				if( m_signaled ) {
+					m_signaled = false;
+
+					return s_completed;
+				} else {
+					var tcs = new TaskCompletionSource< bool >();
+					m_waits.Enqueue( tcs );
+
+					return tcs.Task;
+				}
+			}
+		}
+
+		public Task WaitAsync( CancellationToken token ) {
+			lock( m_waits ) {
+				if( m_signaled ) {
+					m_signaled = false;
+
+					return s_completed;
+				} else {
+					var tcs = new TaskCompletionSource< bool >();
+
+					token.Register(
+						() => {
+							tcs.TrySetCanceled();
+						}
+					);
+
+					m_waits.Enqueue( tcs );
+
+					return tcs.Task;
+				}
+			}
+		}
+
+		public void Set() {
+			TaskCompletionSource< bool > toRelease = null;
+
+			lock( m_waits ) {
+				if( m_waits.Count > 0 ) {
+					toRelease = m_waits.Dequeue();
+				} else if( !m_signaled ) {
+					m_signaled = true;
+				}
+			}
+
+			if( toRelease != null ) {
+				toRelease.TrySetResult( true );
+			}
+		}
+	}
+}
