@@ -56,7 +56,7 @@ namespace GenericUtilsNet {
 
             int generatedLen = minLen;
             if( minLen < maxLen ) {
-                generatedLen += RandomNumberGenerator.GetInt32( maxLen - minLen + 1 );
+                generatedLen += new Random().Next( maxLen - minLen + 1 );
             }
 
 			using var rd = RandomNumberGenerator.Create();
