@@ -5,6 +5,7 @@ using System.ComponentModel;
 using System.Drawing;
 using System.Linq;
 using System.Windows.Forms;
+using ValueType = CrmIntegration.ValueType;
 
 namespace CrmIntegrationTool.Wizard
 {
@@ -220,7 +221,7 @@ namespace CrmIntegrationTool.Wizard
             template.SupportsEmojis = true;
             template.NumberOptions = new NumberOptions
             {
-                Prefix = InternationalPrefix.Keep,
+                Prefix = InternationalPrefix.AsIs,
                 MaxLength = "[MaxLength]"
             };
             template.ConnectionOptions = new ConnectionOptions
@@ -234,7 +235,7 @@ namespace CrmIntegrationTool.Wizard
             {
                 template.Authentication = new ProtocolAuthentication
                 {
-                    Type = AuthenticationType.None,
+                    Type = AuthenticationType.No,
                     Values = new string[1]
                 };
 
@@ -279,7 +280,7 @@ namespace CrmIntegrationTool.Wizard
 
                 template.Authentication = new ProtocolAuthentication
                 {
-                    Type = AuthenticationType.HTTPBasic,
+                    Type = AuthenticationType.Basic,
                     Values = new[] { authString }
                 };
                 template.Parameters = parameters.ToArray();
@@ -312,7 +313,7 @@ namespace CrmIntegrationTool.Wizard
                 {
                     Parent = "General Configuration",
                     Name = "RefreshToken",
-                    Type = ParameterType.Hyperlink,
+                    Type = ParameterType.OAuth,
                     Title = "Refresh Token:",
                     RequestUrl = txtAuthEndpoint.Text,
                     RequestUrlParameters = "response_type=code&client_id=[ClientId]&redirect_uri=[RedirectUri]&state=[State]" + scope + queryString,
@@ -322,21 +323,21 @@ namespace CrmIntegrationTool.Wizard
                 var authScenario = new ProtocolScenario
                 {
                     Id = "Auth",
-                    ScenarioType = ScenarioType.StateMachine
+                    ScenarioType = ScenarioType.REST
                 };
 
                 // The token endpoint takes both exchanges. The authorization endpoint is only used
                 // in the hyperlink the user opens.
                 authScenario.Request.Url = txtTokenEndpoint.Text;
-                authScenario.Request.RequestType = RequestType.POST;
+                authScenario.Request.RequestType = RequestType.Post;
                 authScenario.Request.RequestContentType = "application/x-www-form-urlencoded";
-                authScenario.Request.RequestEncoding = RequestEncodingType.UTF8;
-                authScenario.Request.ResponseType = ResponseType.Text;
+                authScenario.Request.RequestEncoding = RequestEncodingType.UrlEncoded;
+                authScenario.Request.ResponseType = ResponseType.Json;
                 authScenario.Request.PostValues.Values = new[] {
-                    new RequestValue { Key = "refresh_token", ValueType = ValueType.Text, Value = "[RefreshToken]" },
-                    new RequestValue { Key = "grant_type", ValueType = ValueType.Text, Value = "refresh_token" },
-                    new RequestValue { Key = "client_id", ValueType = ValueType.Text, Value = "[ClientId]"},
-                    new RequestValue { Key = "client_secret", ValueType = ValueType.Text, Value = "[ClientSecret]"}
+                    new RequestValue { Key = "refresh_token", ValueType = ValueType.String, Value = "[RefreshToken]" },
+                    new RequestValue { Key = "grant_type", ValueType = ValueType.String, Value = "refresh_token" },
+                    new RequestValue { Key = "client_id", ValueType = ValueType.String, Value = "[ClientId]"},
+                    new RequestValue { Key = "client_secret", ValueType = ValueType.String, Value = "[ClientSecret]"}
                 };
 
                 authScenario.RuleGroups = new[]
@@ -347,7 +348,7 @@ namespace CrmIntegrationTool.Wizard
                         {
                             new MatchingRule
                             {
-                                MatchingType = MatchingType.JSON,
+                                MatchingType = MatchingType.Any,
                                 Path = "access_token"
                             }
                         }
@@ -386,28 +387,28 @@ namespace CrmIntegrationTool.Wizard
                 var getRefreshTokenScenario = new ProtocolScenario
                 {
                     Id = "OAuthGetRefreshToken",
-                    ScenarioType = ScenarioType.StateMachine
+                    ScenarioType = ScenarioType.REST
                 };
 
                 getRefreshTokenScenario.Request.Url = txtTokenEndpoint.Text;
-                getRefreshTokenScenario.Request.RequestType = RequestType.POST;
+                getRefreshTokenScenario.Request.RequestType = RequestType.Post;
                 getRefreshTokenScenario.Request.RequestContentType = "application/x-www-form-urlencoded";
-                getRefreshTokenScenario.Request.RequestEncoding = RequestEncodingType.UTF8;
-                getRefreshTokenScenario.Request.ResponseType = ResponseType.Text;
+                getRefreshTokenScenario.Request.RequestEncoding = RequestEncodingType.UrlEncoded;
+                getRefreshTokenScenario.Request.ResponseType = ResponseType.Json;
                 
                 var postValues = new List<RequestValue> {
-                    new RequestValue { Key = "code", ValueType = ValueType.Text, Value = "[code]" },
-                    new RequestValue { Key = "grant_type", ValueType = ValueType.Text, Value = "authorization_code" },
-                    new RequestValue { Key = "client_id", ValueType = ValueType.Text, Value = "[ClientId]"},
-                    new RequestValue { Key = "client_secret", ValueType = ValueType.Text, Value = "[ClientSecret]"},
-                    new RequestValue { Key = "redirect_uri", ValueType = ValueType.Text, Value = "[RedirectUri]"},
-                    new RequestValue { Key = "state", ValueType = ValueType.Text, Value = "[state]"},
+                    new RequestValue { Key = "code", ValueType = ValueType.String, Value = "[code]" },
+                    new RequestValue { Key = "grant_type", ValueType = ValueType.String, Value = "authorization_code" },
+                    new RequestValue { Key = "client_id", ValueType = ValueType.String, Value = "[ClientId]"},
+                    new RequestValue { Key = "client_secret", ValueType = ValueType.String, Value = "[ClientSecret]"},
+                    new RequestValue { Key = "redirect_uri", ValueType = ValueType.String, Value = "[RedirectUri]"},
+                    new RequestValue { Key = "state", ValueType = ValueType.String, Value = "[state]"},
                 };
 
                 // The scope is sent again in the code exchange only when one was entered.
                 if (!string.IsNullOrWhiteSpace(txtScope.Text))
                 {
-                    postValues.Add(new RequestValue { Key = "scope", ValueType = ValueType.Text, Value = txtScope.Text });
+                    postValues.Add(new RequestValue { Key = "scope", ValueType = ValueType.String, Value = txtScope.Text });
                 }
 
                 getRefreshTokenScenario.Request.PostValues.Values = postValues.ToArray();
@@ -419,7 +420,7 @@ namespace CrmIntegrationTool.Wizard
                         Rules = new[] {
                             new MatchingRule
                             {
-                                MatchingType = MatchingType.JSON,
+                                MatchingType = MatchingType.Any,
                                 Path = "refresh_token"
                             }
                         }
@@ -437,7 +438,7 @@ namespace CrmIntegrationTool.Wizard
 
                 template.Authentication = new ProtocolAuthentication
                 {
-                    Type = AuthenticationType.OAuth2,
+                    Type = AuthenticationType.Scenario,
                     Values = new[] { "Auth" }
                 };
 

@@ -26,7 +26,7 @@ namespace CrmIntegrationTool.Wizard
 
         public void FocusFirstControl()
         {
-            this.lblLookupByNumberApiUrl.Focus();
+            this.txtLookupByNumberApiUrl.Focus();
         }
         public bool ValidateBeforeMovingToNext()
         {
@@ -49,24 +49,24 @@ namespace CrmIntegrationTool.Wizard
             var lookupByNumberApiUrl = new CrmIntegration.ProtocolScenario()
             {
                 Id = string.Empty,
-                ScenarioType = CrmIntegration.ScenarioType.Scenario,
+                ScenarioType = CrmIntegration.ScenarioType.REST,
             };
 
             // Each doubled brace is split, so "{{" never reaches the request URL. For example,
             // "a{{b}}c" becomes "a{ {b} }c".
             lookupByNumberApiUrl.Request.Url = txtLookupByNumberApiUrl.Text.Replace("{{", "{ {").Replace("}}", "} }");
-            lookupByNumberApiUrl.Request.RequestType = CrmIntegration.RequestType.GET;
+            lookupByNumberApiUrl.Request.RequestType = CrmIntegration.RequestType.Get;
             lookupByNumberApiUrl.Request.ResponseType = CrmIntegration.ResponseType.Json;
             lookupByNumberApiUrl.Outputs.AllowEmpty = false;
 
             var lookupByEmailApiUrl = new CrmIntegration.ProtocolScenario()
             {
                 Id = "LookupByEmail",
-                ScenarioType = CrmIntegration.ScenarioType.Scenario,
+                ScenarioType = CrmIntegration.ScenarioType.REST,
             };
 
             lookupByEmailApiUrl.Request.Url = txtLookupByEmailApiUrl.Text.Replace("{{", "{ {").Replace("}}", "} }");
-            lookupByEmailApiUrl.Request.RequestType = CrmIntegration.RequestType.GET;
+            lookupByEmailApiUrl.Request.RequestType = CrmIntegration.RequestType.Get;
             lookupByEmailApiUrl.Request.ResponseType = CrmIntegration.ResponseType.Json;
             lookupByEmailApiUrl.Outputs.AllowEmpty = false;
 

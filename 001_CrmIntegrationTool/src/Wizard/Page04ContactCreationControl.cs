@@ -62,8 +62,8 @@ namespace CrmIntegrationTool.Wizard
             return validated;
         }
 
-        // Pages to skip
-        public int GetPagesToSkip() => !this.chkEnableContactCreation.Checked ? 2 : 0;
+        // Without contact creation, the page that maps its response is skipped.
+        public int GetPagesToSkip() => !this.chkEnableContactCreation.Checked ? 1 : 0;
 
         public void UpdateTemplate(CrmIntegrationTemplate template)
         {
@@ -72,7 +72,7 @@ namespace CrmIntegrationTool.Wizard
                 var scenario = new ProtocolScenario
                 {
                     Id = "CreateContactRecord",
-                    ScenarioType = ScenarioType.RUNTIME,
+                    ScenarioType = ScenarioType.REST,
                 };
                 // The scenario runs only when CreateContactEnabled is True. When
                 // CreateOnCallDirection is Inbound, any non-inbound call is skipped. For example,
@@ -81,11 +81,11 @@ namespace CrmIntegrationTool.Wizard
                 scenario.Request.SkipIf = "[CreateContactEnabled]!=True||[IIf([CreateOnCallDirection]==Inbound,[CallDirection]!=Inbound,False)]==True";
                 // Every doubled brace gets a space inserted, so "{{id}}" is stored as "{ {id} }".
                 scenario.Request.Url = this.txtApiUrl.Text.Replace("{{", "{ {").Replace("}}", "} }");
-                scenario.Request.RequestType = RequestType.POST;
+                scenario.Request.RequestType = RequestType.Post;
                 scenario.Request.PostValues = WizardHelper.JsonRequestDataToObject(this.txtRequestData.Text);
                 scenario.Request.RequestContentType = "application/json";
-                scenario.Request.RequestEncoding = RequestEncodingType.UTF8;
-                scenario.Request.ResponseType = ResponseType.JSON;
+                scenario.Request.RequestEncoding = RequestEncodingType.Json;
+                scenario.Request.ResponseType = ResponseType.Json;
 
                 // The new scenario must stay last, because AddRules, AddVariables and AddOutputs
                 // act on the last element of Scenarios.
@@ -101,7 +101,7 @@ namespace CrmIntegrationTool.Wizard
                     // variables, so renaming one means changing it in all three places. The
                     // default False keeps the scenario skipped until it is enabled in settings.
                     Name = "CreateContactEnabled",
-                    Type = ParameterType.BOOLEAN,
+                    Type = ParameterType.Boolean,
                     Title = "Enable Contact Creation",
                     Default = "False",
                 },
@@ -109,7 +109,7 @@ namespace CrmIntegrationTool.Wizard
                 {
                     Parent = "CreateContactEnabled",
                     Name = "CreateOnCallDirection",
-                    Type = ParameterType.OPTION,
+                    Type = ParameterType.List,
                     Title = "Create Contacts on Call Direction:",
                     Default = "Inbound",
                     ListValuesText = "Inbound,Inbound/Outbound",
@@ -118,7 +118,7 @@ namespace CrmIntegrationTool.Wizard
                 {
                     Parent = "CreateContactEnabled",
                     Name = "CreateContactFirstName",
-                    Type = ParameterType.ALPHANUMERIC,
+                    Type = ParameterType.String,
                     Title = "New Contact First Name:",
                     Default = "New",
                 },
@@ -126,7 +126,7 @@ namespace CrmIntegrationTool.Wizard
                 {
                     Parent = "CreateContactEnabled",
                     Name = "CreateContactLastName",
-                    Type = ParameterType.ALPHANUMERIC,
+                    Type = ParameterType.String,
                     Title = "New Contact Last Name:",
                     Default = "BRIVOLIA Contact [Number]",
                 },

@@ -122,7 +122,7 @@ namespace CrmIntegrationTool.Wizard
             var scenario = new ProtocolScenario()
             {
                 Id = id,
-                ScenarioType = ScenarioType.Request,
+                ScenarioType = ScenarioType.REST,
             };
 
             // Each of the four chained steps runs only for its own call type. A step is skipped
@@ -136,7 +136,7 @@ namespace CrmIntegrationTool.Wizard
             scenario.Request.RequestType = RequestType.Post;
             scenario.Request.PostValues = WizardHelper.JsonRequestDataToObject(requestData);
             scenario.Request.RequestContentType = "application/json";
-            scenario.Request.RequestEncoding = RequestEncodingType.UTF8;
+            scenario.Request.RequestEncoding = RequestEncodingType.Json;
             // Only steps given a next id chain onward. AllowEmpty lets the chain go on even when
             // the response has no output. The step built without next ends the chain.
             if (!string.IsNullOrEmpty(next))
@@ -169,7 +169,7 @@ namespace CrmIntegrationTool.Wizard
                 parameters.Add(new ProtocolParameter()
                 {
                     Name = "ReportCallEnabled",
-                    Type = ParameterType.Bool,
+                    Type = ParameterType.Boolean,
                     Title = "Enable Call Journaling",
                     Default = "False",
                 });
@@ -447,7 +447,7 @@ namespace CrmIntegrationTool.Wizard
             {
                 WizardHelper.SetValidationErrorLabel(lblApiUrlValidation, "The field is required.", ref validated);
             }
-            else if (WizardHelper.IsValidURL(acceptRelativeUrl: false, txtApiUrl.Text))
+            else if (WizardHelper.IsValidURL(httpsRequired: false, txtApiUrl.Text))
             {
                 lblApiUrlValidation.Visible = false;
             }

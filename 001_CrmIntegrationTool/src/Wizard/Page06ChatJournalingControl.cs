@@ -253,7 +253,7 @@ namespace CrmIntegrationTool.Wizard
             ProtocolScenario protocolScenario = new ProtocolScenario
             {
                 Id = id,
-                ScenarioType = ScenarioType.Special,
+                ScenarioType = ScenarioType.REST,
                 Request =
                 {
                     SkipIf = "[ReportChatEnabled]!=True",
@@ -261,7 +261,7 @@ namespace CrmIntegrationTool.Wizard
                     RequestType = RequestType.Post,
                     PostValues = WizardHelper.JsonRequestDataToObject(requestData),
                     RequestContentType = "application/json",
-                    RequestEncoding = RequestEncodingType.UTF8
+                    RequestEncoding = RequestEncodingType.Json
                 }
             };
 
@@ -300,7 +300,7 @@ namespace CrmIntegrationTool.Wizard
                     {
                         Parent = "ReportChatEnabled",
                         Name = "ChatSubject",
-                        Type = ParameterType.Text,
+                        Type = ParameterType.String,
                         Title = "Chat Subject:",
                         Default = "BRIVOLIA PhoneSystem Chat Session"
                     }

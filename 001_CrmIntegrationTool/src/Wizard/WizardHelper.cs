@@ -223,7 +223,7 @@ namespace CrmIntegrationTool.Wizard
                 return ValueType.Integer;
             if (tokenType == JTokenType.Boolean)
                 return ValueType.Boolean;
-            return ValueType.Auto;
+            return ValueType.String;
         }
 
         /// <summary>
