@@ -9,6 +9,7 @@ using System.Threading.Tasks;
 using System.Threading.Tasks.Dataflow;
 using System.Linq;
 using TCX.Configuration;
+using Queue = TCX.Configuration.Queue;
 using TCXLicenseWrapper;
 
 namespace CrmIntegration
