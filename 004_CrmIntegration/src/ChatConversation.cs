@@ -7,9 +7,9 @@ namespace CrmIntegration
     /// Participant data is set only through the constructor, so an instance stays unchanged once
     /// built; null values pass through as given.
     /// </summary>
-    internal class ChatParticipant
+    public class ChatParticipant
     {
-        internal ChatParticipant(string number, string pbx, string name, string email, string phone, string userData, ChatParticipantTypes type)
+        public ChatParticipant(string number, string pbx, string name, string email, string phone, string userData, ChatParticipantTypes type)
         {
             this.Number = number;
             this.Pbx = pbx;
@@ -35,9 +35,9 @@ namespace CrmIntegration
         public ChatParticipantTypes Type { get; private set; }
     }
 
-    internal class ChatMessage
+    public class ChatMessage
     {
-        internal ChatMessage(DateTime messageDt, string message, string senderName, string senderNumber, int messageType)
+        public ChatMessage(DateTime messageDt, string message, string senderName, string senderNumber, int messageType)
         {
             this.MessageDt = messageDt;
             this.Message = message;
@@ -66,9 +66,9 @@ namespace CrmIntegration
     /// Holds one conversation; both lists start empty and are never null, but callers may add to
     /// them freely.
     /// </summary>
-    internal class ChatConversation
+    public class ChatConversation
     {
-        internal ChatConversation()
+        public ChatConversation()
         {
             this.ChatParticipants = new List<ChatParticipant>();
             this.ChatMessages = new List<ChatMessage>();

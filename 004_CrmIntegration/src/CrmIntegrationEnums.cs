@@ -172,7 +172,7 @@ namespace CrmIntegration
     /// <summary>
     /// The value 4 is not defined here; 5 follows 3 directly.
     /// </summary>
-    internal enum ChatParticipantTypes
+    public enum ChatParticipantTypes
     {
         LocalExtension = 0,
         RemoteExtension = 1,

@@ -37,7 +37,7 @@ namespace CrmIntegration
                 {
                     // Only non-CRM phonebook entries count here, so entries made from earlier CRM
                     // lookups do not stop a new query.
-                    if (_processorWrapper.Configuration.PhonebookPriorityOptions == PhonebookLookupPriority.NotQueryIfInPhonebookFound
+                    if (_processorWrapper.Configuration.PhonebookPriorityOptions == PhonebookPriorityOptions.NotQueryIfInPhonebookFound
                         && localMatches.Any(x => !x.IsCrmEntry()))
                     {
                         Log.Info($"CRM: PhonebookPriorityOptions=NotQueryIfInPhonebookFound, " +
@@ -142,7 +142,7 @@ namespace CrmIntegration
             // "Smith" with no first name becomes "Smith", not "Smith, ".
             var callerName = (TCX.Configuration.PhoneSystem.Root.GetParameterValue("PHONEBOOK_LAST_FIRST") == "1"
                 ? searchResult.LastName + ", " + searchResult.FirstName
-                : searchResult.FirstName + " " + searchResult.LastName).Trim(',').Trim();
+                : searchResult.FirstName + " " + searchResult.LastName).Trim().Trim(',').Trim();
             if (!string.IsNullOrEmpty(searchResult.CompanyName))
             {
                 callerName = string.IsNullOrEmpty(callerName)

@@ -295,7 +295,7 @@ namespace CrmIntegration
         {
             // Phones are compared up to the PBX MaxCompareLength, without country matching.
             int maxLength = _context.OptionsStorage.PbxOptions.MaxCompareLength;
-            return result.GetAllPhoneNumbers().Any((string n) => PhoneMatcher.TelephoneMatches(contactNumber, n, matchCountry: false, maxLength));
+            return result.GetAllPhoneNumbers().Any((string n) => PhoneMatcher.TelephoneMatches(contactNumber, n, exactMatch: false, maxLength));
         }
 
         private bool ResultContainsEmail(CrmSearchResult result, string email)

@@ -31,7 +31,7 @@ namespace CrmIntegration
             else
             {
                 // Any interaction that is neither Chat nor Inbound is treated as an outbound call.
-                if (interactionType == InteractionTypes.Inbound)
+                if (interactionType == InteractionTypes.InboundCall)
                 {
                     _interactionType = "InboundCall";
                     _callDirection = "Inbound";

@@ -376,18 +376,18 @@ namespace CrmIntegration
                 {
                     if (httpResponseMessage.IsSuccessStatusCode)
                     {
-                        var response = httpResponseMessage.Content == null ? string.Empty : Encoding.UTF8.GetString(await httpResponseMessage.Content.ReadAsByteArrayAsync(token));
+                        var response = httpResponseMessage.Content == null ? string.Empty : Encoding.UTF8.GetString(await httpResponseMessage.Content.ReadAsByteArrayAsync());
                         Log.Debug($"CRM: The response is: '{response}'");
                         _context.Debugger?.ScenarioResponseTextObtained(response);
                         return response;
                     }
 
-                    if (httpResponseMessage.StatusCode == System.Net.HttpStatusCode.TooManyRequests)
+                    if (httpResponseMessage.StatusCode == (System.Net.HttpStatusCode)429)
                     {
                         throw new TooManyRequestsException(httpResponseMessage.Headers.RetryAfter);
                     }
 
-                    var content = httpResponseMessage.Content == null ? string.Empty : await httpResponseMessage.Content.ReadAsStringAsync(token);
+                    var content = httpResponseMessage.Content == null ? string.Empty : await httpResponseMessage.Content.ReadAsStringAsync();
                     throw new Exception("Server returned a non successful status code - HTTPStatusCode=" + httpResponseMessage.StatusCode + " - Reason=" + httpResponseMessage.ReasonPhrase + " - Content=" + content);
                 }
             }

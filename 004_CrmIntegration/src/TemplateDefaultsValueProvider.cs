@@ -37,7 +37,7 @@ namespace CrmIntegration
             _defaultParameterValues =
                 parameters
                     .GroupBy(p => p.Name, StringComparer.OrdinalIgnoreCase)
-                    .ToDictionary(x => x.Key, x => x.First().Default, StringComparer.OrdinalIgnoreCase);
+                    .ToDictionary(x => x.Key, x => (object)x.First().Default, StringComparer.OrdinalIgnoreCase);
         }
         
         public bool TryGetValue(string path, out object value)
