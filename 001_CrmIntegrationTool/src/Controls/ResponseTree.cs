@@ -249,7 +249,7 @@ namespace CrmIntegrationTool.Controls
             // the dialog is cancelled.
             var form = new NewRuleForm();
             form.Rule.Path = tag.Path;
-            form.Rule.MatchingType = MatchingType.Equal;
+            form.Rule.MatchingType = MatchingType.Equals;
             form.Rule.Ethalon = tag.Value.ToString();
             if (form.ShowDialog() == DialogResult.OK)
                 return form.Rule;

@@ -6,6 +6,9 @@ namespace CrmIntegrationTool.ViewModel
     /// </summary>
     public interface ICollectionProvider<TValue>
     {
+        /// <summary>
+        /// The whole array is read or replaced at once, not edited element by element.
+        /// </summary>
         TValue[] Collection { get; set; }
     }
     public abstract class CollectionProvider<TSource, TValue> : ICollectionProvider<TValue>

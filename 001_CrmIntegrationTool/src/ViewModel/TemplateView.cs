@@ -259,7 +259,7 @@ namespace CrmIntegrationTool.ViewModel
 
             // With OAuth2, the authentication value holds a scenario id, and that scenario's own
             // variables become available as well. If no scenario has that id, nothing is added.
-            if (_authenticationView.Type == AuthenticationType.OAuth2)
+            if (_authenticationView.Type == AuthenticationType.Scenario)
             {
                 var scenario = Children.OfType<ScenariosView>().SelectMany(v => v.Children).OfType<ScenarioView>().FirstOrDefault(s => s.Id == _authenticationView.Value);
                 if (scenario != null)
