@@ -1,4 +1,3 @@
-using CrmIntegration.Contract;
 using System.Collections.Generic;
 
 namespace CrmIntegrationTool.Converters
