@@ -127,7 +127,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Request")]
+        [Category("REST")]
         [DisplayName("SkipIf")]
         [Editor(typeof(ExpressionEditor), typeof(UITypeEditor))]
         public string RequestSkipIf
@@ -143,7 +143,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Request")]
+        [Category("REST")]
         [Editor(typeof(ExpressionEditor), typeof(UITypeEditor))]
         public string Url
         {
@@ -158,7 +158,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Request")]
+        [Category("REST")]
         public RequestType RequestType
         {
             get => _scenario.Request.RequestType;
@@ -172,7 +172,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Request")]
+        [Category("REST")]
         public RequestEncodingType RequestEncoding
         {
             get => _scenario.Request.RequestEncoding;
@@ -186,7 +186,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Request")]
+        [Category("REST")]
         public string RequestContentType
         {
             get => _scenario.Request.RequestContentType;
@@ -200,7 +200,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Request")]
+        [Category("REST")]
         [Editor(typeof(ExpressionEditor), typeof(UITypeEditor))]
         public string Message
         {
@@ -215,7 +215,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Request")]
+        [Category("REST")]
         public int MessagePasses
         {
             get => _scenario.Request.MessagePasses;
@@ -229,7 +229,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Request")]
+        [Category("REST")]
         public ResponseType ResponseType
         {
             get => _scenario.Request.ResponseType;
@@ -243,7 +243,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Query")]
+        [Category("SQL")]
         [DisplayName("SkipIf")]
         [Editor(typeof(ExpressionEditor), typeof(UITypeEditor))]
         public string QuerySkipIf
@@ -259,7 +259,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Query")]
+        [Category("SQL")]
         [DisplayName("DatabaseType")]
         public SQLDatabaseType SqlDatabaseType
         {
@@ -274,7 +274,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Query")]
+        [Category("SQL")]
         [DisplayName("ConnectionString")]
         [Editor(typeof(ExpressionEditor), typeof(UITypeEditor))]
         public string QueryConnectionString
@@ -290,7 +290,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Query")]
+        [Category("SQL")]
         [Editor(typeof(ExpressionEditor), typeof(UITypeEditor))]
         public string Statement
         {
@@ -305,7 +305,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Query")]
+        [Category("SQL")]
         public int StatementPasses
         {
             get => _scenario.Query.StatementPasses;
@@ -319,7 +319,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Command")]
+        [Category("NoSQL")]
         [DisplayName("SkipIf")]
         [Editor(typeof(ExpressionEditor), typeof(UITypeEditor))]
         public string CommandSkipIf
@@ -335,7 +335,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Command")]
+        [Category("NoSQL")]
         [DisplayName("DatabaseType")]
         public NoSQLDatabaseType NoSqlDatabaseType
         {
@@ -350,7 +350,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Command")]
+        [Category("NoSQL")]
         [DisplayName("ConnectionString")]
         [Editor(typeof(ExpressionEditor), typeof(UITypeEditor))]
         public string CommandConnectionString
@@ -366,7 +366,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Command")]
+        [Category("NoSQL")]
         public string Database
         {
             get => _scenario.Command.Database;
@@ -380,7 +380,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Command")]
+        [Category("NoSQL")]
         public string Collection
         {
             get => _scenario.Command.Collection;
@@ -394,7 +394,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Command")]
+        [Category("NoSQL")]
         public NoSQLDatabaseCommandType CommandType
         {
             get => _scenario.Command.CommandType;
@@ -408,7 +408,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Command")]
+        [Category("NoSQL")]
         [Editor(typeof(ExpressionEditor), typeof(UITypeEditor))]
         public string Command
         {
@@ -423,7 +423,7 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Command")]
+        [Category("NoSQL")]
         public int CommandPasses
         {
             get => _scenario.Command.CommandPasses;
@@ -437,14 +437,14 @@ namespace CrmIntegrationTool.ViewModel
             }
         }
 
-        [Category("Request")]
+        [Category("REST")]
         [Editor(typeof(CollectionViewEditor), typeof(UITypeEditor))]
         public List<RequestValueView> Headers => _headersView.Items;
 
-        [Category("Request")]
+        [Category("REST")]
         public RequestObjectView PostValues => _postValuesView;
 
-        [Category("Command")]
+        [Category("NoSQL")]
         public RequestObjectView CommandData => _commandDataView;
 
         /// <summary>
