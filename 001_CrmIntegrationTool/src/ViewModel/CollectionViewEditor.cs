@@ -53,6 +53,10 @@ namespace CrmIntegrationTool.ViewModel
         protected override CollectionEditor.CollectionForm CreateCollectionForm()
         {
             _collectionForm = base.CreateCollectionForm();
+            // Mono's form names none of its controls: there it is used as it is, and SetItems still
+            // brings the final order back.
+            if (_collectionForm.Controls.Find("propertyBrowser", true).Length == 0)
+                return _collectionForm;
             // Relies on the internal control names of the standard CollectionForm; if a name is
             // absent, First throws.
             _propertyGrid = (PropertyGrid)_collectionForm.Controls.Find("propertyBrowser", true).First();
