@@ -245,16 +245,15 @@ namespace CrmIntegration
         }
 
         /// <summary>
-        /// Calls the public instance method with that name and argument count, preferring the
-        /// overload whose parameters take the arguments as they are; others get them converted,
-        /// e.g. "1" for an int. A missing value is called as empty text.
+        /// Calls the first public instance method with that name and argument count whose
+        /// parameters take the arguments, as they are or converted (e.g. "3" for an int). A
+        /// missing value is called as empty text.
         /// </summary>
         private static object CallMethod(object target, string name, object[] args)
         {
             target = target ?? "";
             var methods = target.GetType().GetMethods()
-                .Where(m => !m.IsStatic && m.Name == name && m.GetParameters().Length == args.Length)
-                .OrderByDescending(m => m.GetParameters().Count(p => p.ParameterType.IsInstanceOfType(args[p.Position])));
+                .Where(m => !m.IsStatic && m.Name == name && m.GetParameters().Length == args.Length);
             foreach (var method in methods)
             {
                 object[] converted;
