@@ -11,6 +11,8 @@ using Autofac.Extensions.DependencyInjection;
 using CrmIntegration;
 using CrmIntegration.Autofac;
 using Microsoft.Extensions.DependencyInjection;
+using TCX.Configuration;
+using Xunit;
 
 namespace Tests.CrmIntegration
 {
@@ -79,8 +81,29 @@ namespace Tests.CrmIntegration
         public int MaxCompareLength { get; set; } = 9;
     }
 
+    /// <summary>Tests that touch the process-wide Log, PhoneSystem.Root or ApplicationConfiguration run one after another.</summary>
+    [CollectionDefinition(Name)]
+    public class HostCollection
+    {
+        public const string Name = "Host";
+    }
+
     public static class CrmTestHost
     {
+        /// <summary>The container as the host builds it, over a new PhoneSystem.Root with the given parameters.</summary>
+        public static IContainer Host(params (string Name, string Value)[] parameters)
+        {
+            PhoneSystem.Root = new PhoneSystem();
+            foreach (var parameter in parameters)
+                PhoneSystem.Root.SetParameter(parameter.Name, parameter.Value);
+            IServiceCollection services = new ServiceCollection();
+            services.AddHttpClient();
+            var builder = new ContainerBuilder();
+            builder.Populate(services);
+            builder.RegisterModule<CrmIntegrationModule>();
+            return builder.Build();
+        }
+
         /// <summary>The processor as CrmProcessorStandaloneFactory builds it: HTTP client factory, then CrmIntegrationModule.</summary>
         public static ICrmProcessor Processor(string templateXml, IOptionsStorage options = null)
         {

@@ -5,12 +5,13 @@ using Xunit;
 
 namespace Tests.LoggerNet
 {
-    // Log is static, so its tests stay in this one class (xunit runs them one after another). Log
+    // Log is static, so its tests share the collection of the other tests that read it. Log
     // reopens the path of its first Init, so every test uses the same file.
+    [Collection(CrmIntegration.HostCollection.Name)]
     public class LogTests : IDisposable
     {
         private static readonly string Dir = Path.Combine(Path.GetTempPath(), "logtests-" + Guid.NewGuid().ToString("N"));
-        private static readonly string LogFile = Path.Combine(Dir, "app.log");
+        internal static readonly string LogFile = Path.Combine(Dir, "app.log");
 
         public LogTests()
         {

@@ -6,6 +6,7 @@ using Xunit;
 
 namespace Tests.OptionalServicesLib
 {
+    [Collection(CrmIntegration.HostCollection.Name)]
     public class ObjModelHelperTests
     {
         [Fact]
