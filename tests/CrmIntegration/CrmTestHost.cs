@@ -104,16 +104,10 @@ namespace Tests.CrmIntegration
             return builder.Build();
         }
 
-        /// <summary>The processor as CrmProcessorStandaloneFactory builds it: HTTP client factory, then CrmIntegrationModule.</summary>
+        /// <summary>The processor from the desktop program's own CrmProcessorStandaloneFactory (HTTP client factory, then CrmIntegrationModule).</summary>
         public static ICrmProcessor Processor(string templateXml, IOptionsStorage options = null)
         {
-            IServiceCollection services = new ServiceCollection();
-            services.AddHttpClient();
-            var builder = new ContainerBuilder();
-            builder.Populate(services);
-            builder.RegisterModule<CrmIntegrationModule>();
-            var factory = builder.Build().Resolve<CrmProcessorFactoryDelegate>();
-            return factory(Template(templateXml), options ?? new TestOptions());
+            return new global::CrmIntegrationTool.CrmProcessorStandaloneFactory().CreateCrmProcessor(Template(templateXml), options ?? new TestOptions());
         }
 
         public static CrmIntegrationTemplate Template(string xml)
