@@ -86,6 +86,9 @@ namespace CrmIntegrationTool.Wizard
 
         private static void AddHelpText(RichTextBox txtResponseHelp, Font font, string text)
         {
+            // Appends at the end: Mono's RichTextBox does not always leave the caret after the
+            // text it inserted.
+            txtResponseHelp.SelectionStart = txtResponseHelp.TextLength;
             txtResponseHelp.SelectionFont = font;
             txtResponseHelp.SelectedText = text;
         }
