@@ -16,7 +16,6 @@ namespace Tests.CrmIntegrationTool
     /// A debug run started from the template's parameter-values node against a CRM on 127.0.0.1,
     /// and the session it leaves in the tree.
     /// </summary>
-    [Collection(DesktopCollection.Name)]
     public class DebugTests
     {
         private static string Template(string url) => $@"<Crm Name='Test' Country='US'>

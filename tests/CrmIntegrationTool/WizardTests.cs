@@ -10,20 +10,9 @@ using Xunit;
 namespace Tests.CrmIntegrationTool
 {
     /// <summary>
-    /// Mono's Windows Forms can crash when windows are made on several threads at once, so the
-    /// tests that show windows run apart from all others.
-    /// </summary>
-    [CollectionDefinition(Name, DisableParallelization = true)]
-    public class DesktopCollection
-    {
-        public const string Name = "Desktop";
-    }
-
-    /// <summary>
     /// The wizard as MainForm's New opens it: input typed into its pages, Next, Back and Finish
     /// pressed on the host.
     /// </summary>
-    [Collection(DesktopCollection.Name)]
     public class WizardTests
     {
         internal static IEnumerable<Control> All(Control control) => control.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(All(c)));
