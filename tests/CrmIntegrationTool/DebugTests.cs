@@ -44,7 +44,7 @@ namespace Tests.CrmIntegrationTool
         /// <summary>
         /// Runs a lookup of +15550100 with the API key typed as "typed" and returns the session's view.
         /// </summary>
-        private static DebugSessionView Run(TemplateView templateView, FakeCrm crm, out ParameterValuesView values)
+        private static DebugSessionView Run(TemplateView templateView, out ParameterValuesView values)
         {
             values = templateView.Children.OfType<ParameterValuesView>().Single();
             values.Number = "+15550100";
@@ -63,7 +63,7 @@ namespace Tests.CrmIntegrationTool
         {
             using (var crm = new FakeCrm().Reply(Reply))
             {
-                var view = Run(new TemplateView(CrmTestHost.Template(Template(crm.Url))), crm, out var values);
+                var view = Run(new TemplateView(CrmTestHost.Template(Template(crm.Url))), out var values);
 
                 Assert.Equal("typed", crm.Requests.Single().Headers["X-Key"]);
                 var session = (DebugSession)view.Object;
@@ -87,7 +87,7 @@ namespace Tests.CrmIntegrationTool
             {
                 var templateView = new TemplateView(CrmTestHost.Template(Template(crm.Url)));
                 var scenario = templateView.Template.Scenarios[0];
-                var panel = Run(templateView, crm, out _).GetPanel();
+                var panel = Run(templateView, out _).GetPanel();
                 using (var form = new Form())
                 {
                     panel.Dock = DockStyle.Fill;
