@@ -61,6 +61,7 @@ namespace CrmIntegration
 
         /// <summary>
         /// Option values by name, e.g. [UserName]; an option that is not set is not answered.
+        /// [MaxLength], which the wizard writes as the number length, is the PBX compare length.
         /// </summary>
         private class OptionsValueProvider : IValueProvider
         {
@@ -74,6 +75,8 @@ namespace CrmIntegration
             public bool TryGetValue(string path, out object value)
             {
                 value = _optionsStorage?.GetValue(path);
+                if (value == null && path == "MaxLength")
+                    value = _optionsStorage?.PbxOptions.MaxCompareLength;
                 return value != null;
             }
         }

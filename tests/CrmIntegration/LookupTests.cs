@@ -8,7 +8,7 @@ namespace Tests.CrmIntegration
     public class LookupTests
     {
         private static string Template(string url, string responseType, string rulePath, string prefix) => $@"<Crm Name='Test' Country='US'>
-  <Number Prefix='AsIs' MaxLength='' />
+  <Number Prefix='AsIs' MaxLength='[MaxLength]' />
   <Connection MaxConcurrentRequests='2' />
   <Parameters><Parameter Name='ApiKey' Type='String' Default='secret' /></Parameters>
   <Authentication Type='No' />
@@ -41,7 +41,7 @@ namespace Tests.CrmIntegration
         {
             using (var crm = new FakeCrm().Reply(reply, contentType))
             {
-                var processor = CrmTestHost.Processor(Template(crm.Url, responseType, path, "https://crm.example/c/"));
+                var processor = CrmTestHost.Processor(Template(crm.Url, responseType, path, "https://crm.example/c/"), new TestOptions { MaxCompareLength = 7 });
 
                 var found = await processor.GetContactInfo("+15550100", InteractionTypes.InboundCall);
 
@@ -50,7 +50,7 @@ namespace Tests.CrmIntegration
                 Assert.Equal("Lee", contact.LastName);
                 Assert.Equal("https://crm.example/c/7", contact.ContactUrl);
                 var request = Assert.Single(crm.Requests);
-                Assert.Equal("/contacts?phone=+15550100", request.Url);
+                Assert.Equal("/contacts?phone=5550100", request.Url);
                 Assert.Equal("secret", request.Headers["X-Key"]);
             }
         }
