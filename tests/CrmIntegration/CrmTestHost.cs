@@ -81,13 +81,6 @@ namespace Tests.CrmIntegration
         public int MaxCompareLength { get; set; } = 9;
     }
 
-    /// <summary>Tests that touch the process-wide Log, PhoneSystem.Root or ApplicationConfiguration run one after another.</summary>
-    [CollectionDefinition(Name)]
-    public class HostCollection
-    {
-        public const string Name = "Host";
-    }
-
     public static class CrmTestHost
     {
         /// <summary>The container as the host builds it, over a new PhoneSystem.Root with the given parameters.</summary>

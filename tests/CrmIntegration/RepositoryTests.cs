@@ -9,7 +9,6 @@ using Xunit;
 
 namespace Tests.CrmIntegration
 {
-    [Collection(HostCollection.Name)]
     public class RepositoryTests : IDisposable
     {
         private readonly string _appData = Path.Combine(Path.GetTempPath(), "appdata-" + Guid.NewGuid().ToString("N"));

@@ -13,7 +13,6 @@ using Xunit;
 
 namespace Tests.CrmIntegration
 {
-    [Collection(HostCollection.Name)]
     public class ServicesTests
     {
         private const string Refused = "License doesn't allow CRM integrations";

@@ -7,7 +7,6 @@ namespace Tests.LoggerNet
 {
     // Log is static, so its tests share the collection of the other tests that read it. Log
     // reopens the path of its first Init, so every test uses the same file.
-    [Collection(CrmIntegration.HostCollection.Name)]
     public class LogTests : IDisposable
     {
         private static readonly string Dir = Path.Combine(Path.GetTempPath(), "logtests-" + Guid.NewGuid().ToString("N"));

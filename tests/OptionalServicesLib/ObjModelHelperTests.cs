@@ -6,7 +6,6 @@ using Xunit;
 
 namespace Tests.OptionalServicesLib
 {
-    [Collection(CrmIntegration.HostCollection.Name)]
     public class ObjModelHelperTests
     {
         [Fact]
