@@ -49,8 +49,11 @@ namespace CrmIntegration
         {
             // Once set, this flag stops RemoveExtension from overwriting _extension and stops
             // QueueExtension from taking precedence in Extension. It is never reset.
-            _isConnectedToExtension = true;
-            _extension = extension;
+            lock (this)
+            {
+                _isConnectedToExtension = true;
+                _extension = extension;
+            }
         }
 
         /// <summary>
@@ -94,10 +97,12 @@ namespace CrmIntegration
                 if (!string.IsNullOrEmpty(_extension))
                     return _extension;
 
-                // Read without the lock that AddExtension and RemoveExtension take, so a
-                // concurrent change can race with this check.
-                if (_extensionList.Count > 0)
-                    return _extensionList[_extensionList.Count - 1];
+                // Read under the lock that AddExtension and RemoveExtension take.
+                lock (this)
+                {
+                    if (_extensionList.Count > 0)
+                        return _extensionList[_extensionList.Count - 1];
+                }
 
                 return string.Empty;
             }

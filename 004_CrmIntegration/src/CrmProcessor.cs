@@ -357,7 +357,10 @@ namespace CrmIntegration
                     {
                         // The date form is turned into a wait relative to the current UTC time.
                         // For example, a date 30 s ahead gives a wait of about 30000 ms.
+                        // A date already past gives no wait.
                         TimeSpan delay = retryAfter.Date.Value.Subtract(DateTimeOffset.UtcNow);
+                        if (delay < TimeSpan.Zero)
+                            delay = TimeSpan.Zero;
                         Log.Warn($"CRM: 429 TooManyRequests response received, waiting {delay.TotalMilliseconds} milliseconds and retrying");
                         await Task.Delay(delay, token);
                         continue;
@@ -457,8 +460,8 @@ namespace CrmIntegration
                 string contactEntityType = "";
                 // Same "id|type" split as for calls. Any other shape leaves the entity fields
                 // empty.
-                string[] contactData = chatEndedEvent.ContactRawData.Split('|');
-                if (contactData.Length == 2)
+                string[] contactData = chatEndedEvent.ContactRawData?.Split('|');
+                if (contactData != null && contactData.Length == 2)
                 {
                     contactEntityId = contactData[0];
                     contactEntityType = contactData[1];

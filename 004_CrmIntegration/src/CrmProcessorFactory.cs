@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Concurrent;
+using System.Collections.Generic;
 
 namespace CrmIntegration
 {
@@ -26,16 +27,24 @@ namespace CrmIntegration
         public ICrmProcessorWrapper Get(string crmIntegrationId)
         {
             // The value factory can run more than once under contention, but only one wrapper is
-            // stored per id.
-            return _wrappers.GetOrAdd(crmIntegrationId, id =>
+            // stored per id; one built and not stored is disposed.
+            ICrmProcessorWrapper created = null;
+            var wrapper = _wrappers.GetOrAdd(crmIntegrationId, id =>
             {
-                return _crmProcessorWrapperFactory(id, (i) =>
+                return created = _crmProcessorWrapperFactory(id, (i) =>
                 {
                     // Called back by the wrapper on disposal, so a later Get builds a fresh
-                    // wrapper.
-                    _wrappers.TryRemove(i, out var tmp);
+                    // wrapper. Only that wrapper's own entry is dropped.
+                    ((ICollection<KeyValuePair<string, ICrmProcessorWrapper>>)_wrappers).Remove(new KeyValuePair<string, ICrmProcessorWrapper>(i, created));
                 });
             });
+
+            if (created != null && created != wrapper)
+                (created as IDisposable)?.Dispose();
+            // A wrapper whose link or template was missing disposed itself before it was stored.
+            else if (wrapper.Processor == null)
+                ((ICollection<KeyValuePair<string, ICrmProcessorWrapper>>)_wrappers).Remove(new KeyValuePair<string, ICrmProcessorWrapper>(crmIntegrationId, wrapper));
+            return wrapper;
         }
 
         public void Dispose()

@@ -35,12 +35,12 @@ namespace CrmIntegration
 			_identifier = identifier;
 			_onDispose = onDispose;
 			_templateRepository = templateRepository;
-			// Runs before subscribing; if the link or its template is missing, the wrapper
-			// disposes itself straight away.
-			InitProcessor(identifier);
-
 			_repository.Deleted += IntegrationChanged;
 			_repository.Updated += IntegrationChanged;
+
+			// Runs after subscribing; if the link or its template is missing, the wrapper
+			// disposes itself straight away, which also unsubscribes it.
+			InitProcessor(identifier);
 		}
 
 		private void IntegrationChanged(object sender, CrmIntegrationConfigurationEventArgs e)

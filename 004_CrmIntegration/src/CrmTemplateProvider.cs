@@ -151,15 +151,18 @@ namespace CrmIntegration
             }
 
             // Spaces are dropped before the check, so "My Crm" becomes MyCrm.xml. Any other
-            // non-alphanumeric character throws.
+            // non-alphanumeric character throws. When that file already holds another template,
+            // a number is added, as in MyCrm2.xml.
             var filteredTemplateName = template.Name.Replace(" ", "");
 
             if (!AlphanumericRegex.IsMatch(filteredTemplateName))
                 throw new AlphaNumericNameAllowedException();
 
-            SaveTemplate(
-                template,
-                Path.Combine(_templatesFolder, $"{filteredTemplateName}.xml"));
+            var filename = Path.Combine(_templatesFolder, $"{filteredTemplateName}.xml");
+            for (var number = 2; File.Exists(filename); number++)
+                filename = Path.Combine(_templatesFolder, $"{filteredTemplateName}{number}.xml");
+
+            SaveTemplate(template, filename);
         }
 
         private void SaveTemplate(CrmIntegrationTemplate template, string filename)

@@ -90,7 +90,7 @@ namespace CrmIntegration
         public object GetValue(string[] pathElements, string lookupValue = null)
         {
             ResponseRepresentation responseRepresentation = GetRepresentation(pathElements);
-            if (responseRepresentation != null && !string.IsNullOrEmpty(lookupValue))
+            if (responseRepresentation?.Properties != null && !string.IsNullOrEmpty(lookupValue))
             {
                 foreach(var responseProperty in responseRepresentation.Properties)
                 {

@@ -7,7 +7,7 @@ namespace CrmIntegration
 {
     class PostgresqlDatabaseClient : SqlDatabaseClient
     {
-        private static readonly Regex CopyRegex = new Regex("COPY.+(TO|FROM)", RegexOptions.IgnoreCase | RegexOptions.Compiled);
+        private static readonly Regex CopyRegex = new Regex("COPY.+(TO|FROM)", RegexOptions.IgnoreCase | RegexOptions.Singleline | RegexOptions.Compiled);
 
         public PostgresqlDatabaseClient(string connectionString)
             : base(connectionString)

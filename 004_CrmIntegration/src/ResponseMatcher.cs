@@ -92,7 +92,7 @@ namespace CrmIntegration
             {
                 if (i == pathElements.Length)
                 {
-                    if (Match(childObj.Value, rule))
+                    if (Match(childObj?.Value, rule))
                     {
                         matching.Add(new MatchingPath(stack));
                     }
@@ -100,7 +100,7 @@ namespace CrmIntegration
                 else
                 {
                     if (childObj?.Properties == null)
-                        break;
+                        continue;
 
                     var pathElement = pathElements[i];
 

@@ -484,7 +484,7 @@ namespace CrmIntegration
                     }
                     else
                     {
-                        insertData = _context.ExpressionEvaluator.ParseExpression(command, false, customManager);
+                        insertData = command;
                         _context.Debugger?.ScenarioRequestMessageObtained(insertData);
                         Log.Debug($"CRM: Insert NoSQL Command Data passed as text in Command Property: \n'{insertData}'.");
                     }

@@ -46,7 +46,7 @@ namespace CrmIntegration
                                 {
                                     string fieldName = reader.GetName(fieldIndex);
                                     object fieldValue = reader.GetValue(fieldIndex);
-                                    record.Add(fieldName, fieldValue);
+                                    record[fieldName] = fieldValue;
                                 }
                                 records.Add(record);
                             }

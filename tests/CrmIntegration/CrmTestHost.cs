@@ -53,7 +53,7 @@ namespace Tests.CrmIntegration
                 lock (Requests) Requests.Add((ctx.Request.HttpMethod, ctx.Request.Url.PathAndQuery, body, new NameValueHeaders(ctx.Request.Headers)));
                 var reply = Replies.TryDequeue(out var r) ? r : (Status: 404, Body: "", ContentType: "text/plain");
                 ctx.Response.StatusCode = reply.Status;
-                if (reply.Status == 429) ctx.Response.AddHeader("Retry-After", "1");
+                if (reply.Status == 429) ctx.Response.AddHeader("Retry-After", reply.Body == "" ? "1" : reply.Body);
                 ctx.Response.ContentType = reply.ContentType;
                 var bytes = Encoding.UTF8.GetBytes(reply.Body);
                 ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);

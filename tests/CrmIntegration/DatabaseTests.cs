@@ -83,7 +83,7 @@ namespace Tests.CrmIntegration
         public async Task LookupByNumberFindsTheRowTheDatabaseHolds(string databaseType, string connectionString)
         {
             CreateContacts(databaseType == "MySQL" ? (DbConnection)new MySqlConnection(connectionString) : new NpgsqlConnection(connectionString));
-            var processor = CrmTestHost.Processor(Query(databaseType, connectionString, "SELECT id, first_name, last_name, phone, born FROM crm_contacts ORDER BY id"));
+            var processor = CrmTestHost.Processor(Query(databaseType, connectionString, "SELECT c.id, c.first_name, c.last_name, c.phone, c.born, d.id FROM crm_contacts c JOIN crm_contacts d ON d.id = c.id ORDER BY c.id"));
 
             var found = await processor.GetContactInfo("+15550100", InteractionTypes.InboundCall);
 
@@ -118,7 +118,7 @@ namespace Tests.CrmIntegration
             return port;
         }
 
-        /// <summary>The factory picks each client; PostgreSQL refuses COPY before it connects.</summary>
+        /// <summary>The factory picks each client; PostgreSQL refuses COPY, even over two lines, before it connects.</summary>
         [Theory]
         [InlineData("MsSQL", "System.Data.SqlClient.SqlException", "error: 40")]
         [InlineData("MongoDB", "System.TimeoutException", "Connection refused")]
@@ -130,7 +130,7 @@ namespace Tests.CrmIntegration
                 ? Template("NoSQLDatabase", $"<Command DatabaseType='MongoDB' ConnectionString='mongodb://127.0.0.1:{port}/?serverSelectionTimeoutMS=1000&amp;connectTimeoutMS=1000' Database='crm' Collection='contacts' CommandType='Filter' Command='{{}}' />")
                 : databaseType == "MsSQL"
                     ? Query(databaseType, $"Server=127.0.0.1,{port};User ID=crm;Password=crm;Connect Timeout=1", "SELECT 1")
-                    : Query(databaseType, $"Host=127.0.0.1;Port={port};Username=crm;Password=crm", "COPY crm_contacts TO STDOUT");
+                    : Query(databaseType, $"Host=127.0.0.1;Port={port};Username=crm;Password=crm", "COPY crm_contacts&#10;TO STDOUT");
             var processor = CrmTestHost.Processor(template);
             var recorder = new ErrorRecorder();
             processor.AttachDebugger(recorder);

@@ -114,9 +114,9 @@ namespace Tests.CrmIntegration
         }
 
         [Fact]
-        public async Task ReportChatSendsTheChatVariables()
+        public async Task ReportChatSendsTheChatVariablesAndRetriesAfterAPast429Date()
         {
-            using (var crm = new FakeCrm().Reply("{}"))
+            using (var crm = new FakeCrm().Reply("Fri, 01 Mar 2024 10:00:00 GMT", status: 429).Reply("{}").Reply("{}"))
             {
                 var processor = CrmTestHost.Processor(Crm(Report("ReportChat", $"{crm.Url}chats",
                     "<Value Key='email'>[Email]</Value><Value Key='entity'>[EntityType]/[EntityId]</Value><Value Key='messages'>[ChatMessages]</Value><Value Key='duration'>[Duration]</Value>")));
@@ -129,7 +129,11 @@ namespace Tests.CrmIntegration
                 }, CancellationToken.None);
 
                 Assert.True(reported);
-                Assert.Equal("{\"email\":\"ann@example.com\",\"entity\":\"Contact/7\",\"messages\":\"Hi\",\"duration\":\"05:07\"}", Assert.Single(crm.Requests).Body);
+                Assert.Equal("{\"email\":\"ann@example.com\",\"entity\":\"Contact/7\",\"messages\":\"Hi\",\"duration\":\"05:07\"}", crm.Requests[1].Body);
+
+                // An unknown visitor's chat has no contact data: it is still reported, with empty entity fields.
+                Assert.True(await processor.ReportChat(new ChatEndedEvent { ChatMessages = "Hi", AgentExtension = "101" }, CancellationToken.None));
+                Assert.StartsWith("{\"email\":\"\",\"entity\":\"/\"", crm.Requests[2].Body);
             }
         }
 

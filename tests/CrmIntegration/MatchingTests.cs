@@ -7,7 +7,7 @@ namespace Tests.CrmIntegration
 {
     public class MatchingTests
     {
-        private const string Reply = @"{""contacts"":[
+        private const string Reply = @"{""contacts"":[null,
             {""first"":""Ann"",""phone"":""+15550100"",""kind"":""Lead"",""emails"":[{""type"":""work"",""address"":""ann@work.example""},{""type"":""home"",""address"":""ann@home.example""}]},
             {""first"":""Bob"",""phone"":""+1 555 0100"",""kind"":""Customer"",""emails"":[]},
             {""first"":""Cid"",""phone"":""+15559999"",""kind"":""Lead"",""emails"":[]}]}";

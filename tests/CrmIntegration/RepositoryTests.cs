@@ -72,6 +72,12 @@ namespace Tests.CrmIntegration
                 repository.Save(new CrmIntegrationConfiguration("DEFAULT") { TemplateName = templateName });
 
                 Assert.Equal(selected, repository.GetSelected() != null);
+                var processors = container.Resolve<ICrmProcessorFactory>();
+                Assert.Equal(selected, processors.Default.Processor != null);
+
+                // A template copied in later is taken up by the next lookup.
+                container.Resolve<ICrmTemplateProvider>().Save(Template(templateName, "US"));
+                Assert.NotNull(processors.Default.Processor);
             }
         }
 
@@ -88,15 +94,17 @@ namespace Tests.CrmIntegration
                 File.WriteAllText(Path.Combine(TemplatesFolder, "Broken.xml"), "<Crm");
                 provider.Save(Template("My Crm", "US"));
                 provider.Save(Template("my crm", "GB"));
+                provider.Save(Template("MyCrm", "US"));
 
-                Assert.Equal(new[] { "Broken.xml", "MyCrm.xml" }, Directory.GetFiles(TemplatesFolder).Select(Path.GetFileName).OrderBy(f => f));
+                Assert.Equal(new[] { "Broken.xml", "MyCrm.xml", "MyCrm2.xml" }, Directory.GetFiles(TemplatesFolder).Select(Path.GetFileName).OrderBy(f => f));
                 Assert.Equal("GB", provider.GetByName("MY CRM").Country);
+                Assert.NotNull(provider.GetByName("MyCrm"));
                 Assert.NotNull(provider.GetByCountryAndName("gb", "My Crm"));
                 Assert.Null(provider.GetByCountryAndName("US", "My Crm"));
                 Assert.Throws<AlphaNumericNameAllowedException>(() => provider.Save(Template("My-Crm", "US")));
 
                 Assert.True(provider.Delete("My Crm"));
-                Assert.Empty(provider.GetAll());
+                Assert.Equal("MyCrm", Assert.Single(provider.GetAll()).Name);
                 Assert.False(provider.Delete("My Crm"));
             }
         }
