@@ -55,7 +55,7 @@ namespace Tests.CrmIntegrationTool
                 var creation = Page<Page04ContactCreationControl>(wizard);
                 Find<CheckBox>(creation, "chkEnableContactCreation").Checked = true;
                 Type(creation, "txtApiUrl", "https://crm.example/create");
-                Type(creation, "txtRequestData", "{\"name\": \"[CreateContactFirstName]\", \"phone\": [Number]}");
+                Type(creation, "txtRequestData", "{\"name\": \"[CreateContactFirstName]\", \"phone\": [Number], \"note\": null}");
                 Click(wizard, "Next >");
                 Type(Page<ContactResponseControl>(wizard, 1), "txtId", "created.id");
                 for (int i = 0; i < 3; i++)
@@ -84,7 +84,7 @@ namespace Tests.CrmIntegrationTool
 
                 var create = template.Scenarios[2].Request;
                 Assert.Equal(("https://crm.example/create", RequestType.Post, RequestEncodingType.Json), (create.Url, create.RequestType, create.RequestEncoding));
-                Assert.Equal(new[] { "name=[CreateContactFirstName] String 2", "phone=[Number] Integer 1" }, create.PostValues.Values.Select(v => $"{v.Key}={v.Value} {v.ValueType} {v.Passes}"));
+                Assert.Equal(new[] { "name=[CreateContactFirstName] String 2", "phone=[Number] Integer 1", "note= String 1" }, create.PostValues.Values.Select(v => $"{v.Key}={v.Value} {v.ValueType} {v.Passes}"));
                 Assert.Equal("created.id", template.Scenarios[2].RuleGroups.Single().Rules.Single().Path);
             }
         }

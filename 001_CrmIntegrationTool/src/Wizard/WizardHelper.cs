@@ -358,11 +358,11 @@ namespace CrmIntegrationTool.Wizard
         }
 
         /// <summary>
-        /// Null JSON values would throw here, since Value is null for them.
+        /// A null JSON value gives an empty string value.
         /// </summary>
         private static RequestValue CreateRequestValue(string name, JValue jValue)
         {
-            var value = jValue.Value.ToString();
+            var value = jValue.Value?.ToString() ?? "";
             return new RequestValue
             {
                 Key = name,
