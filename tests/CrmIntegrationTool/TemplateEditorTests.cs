@@ -1,10 +1,12 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
 using CrmIntegration;
 using CrmIntegrationTool;
+using CrmIntegrationTool.Controls;
 using CrmIntegrationTool.ViewModel;
 using Xunit;
 
@@ -188,6 +190,36 @@ namespace Tests.CrmIntegrationTool
 
             Act(parameters.Items[1], "Up");
             Assert.Equal(new[] { "ApiKey", "Domain" }, Root.Template.Parameters.Select(p => p.Name));
+        }
+
+        private class StubView : BaseView
+        {
+            public readonly List<BaseView> Items;
+            public StubView(List<BaseView> items) : base(null, null) => Items = items;
+            public override List<BaseView> Children => Items;
+            public void Change() => OnPropertyChanged(nameof(Children));
+        }
+
+        [Fact]
+        public void AChangeWhoseUpdateThrowsLeavesTheTreeShowingLaterChanges()
+        {
+            // A null Children list builds a leaf, but a change of it fails in the update.
+            var leaf = new StubView(null);
+            var root = new StubView(new List<BaseView> { leaf });
+            using (var form = new Form())
+            {
+                var tree = new TemplateTree { Dock = DockStyle.Fill };
+                form.Controls.Add(tree);
+                form.Show();
+                tree.SetRoot(root);
+                var rootNode = ((TreeView)tree.Controls[0]).Nodes[0];
+                rootNode.Expand();
+                Assert.Throws<ArgumentNullException>(() => leaf.Change());
+
+                root.Items.Add(new StubView(null));
+                root.Change();
+                Assert.True(rootNode.Nodes[1].IsVisible);
+            }
         }
 
         [Fact]

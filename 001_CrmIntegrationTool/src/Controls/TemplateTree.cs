@@ -68,9 +68,15 @@ namespace CrmIntegrationTool.Controls
             // Only views built by GetNewNode are subscribed, so the dictionary lookup finds them.
             // BeginUpdate and EndUpdate batch the redraw.
             treeView.BeginUpdate();
-            var view = (BaseView) sender;
-            UpdateNode(_nodesByView[view]);
-            treeView.EndUpdate();
+            try
+            {
+                var view = (BaseView) sender;
+                UpdateNode(_nodesByView[view]);
+            }
+            finally
+            {
+                treeView.EndUpdate();
+            }
         }
 
         private void RemoveNode(TreeNode node)
