@@ -22,14 +22,16 @@ namespace CrmIntegrationTool.Controls
         private void ExpressionButton_Click(object sender, EventArgs e)
         {
             // Dialog edits start from the current text.
-            var form = new ExpressionBuilderForm { Expression = Value };
-            form.SetView(View);
-
-            // Only OK copies the expression back; cancelling or closing the dialog leaves the text
-            // unchanged.
-            if (form.ShowDialog() == DialogResult.OK)
+            using (var form = new ExpressionBuilderForm { Expression = Value })
             {
-                Value = form.Expression;
+                form.SetView(View);
+
+                // Only OK copies the expression back; cancelling or closing the dialog leaves the text
+                // unchanged.
+                if (form.ShowDialog() == DialogResult.OK)
+                {
+                    Value = form.Expression;
+                }
             }
         }
     }

@@ -112,19 +112,21 @@ namespace CrmIntegrationTool.Wizard
 
         private void ApiUrlExpressionButtonClick(TextBox textBox, string watermark, List<Converters.ExpressionVariable> variables)
         {
-            var lookupByNumberApiUrlWindow = new Forms.ExpressionBuilderForm
+            using (var lookupByNumberApiUrlWindow = new Forms.ExpressionBuilderForm
             {
                 Expression = textBox.Tag as string,
                 Watermark = watermark,
                 Variables = variables
-            };
-            if (lookupByNumberApiUrlWindow.ShowDialog() == DialogResult.OK)
+            })
             {
-                textBox.ForeColor = Color.Black;
-                textBox.Text = lookupByNumberApiUrlWindow.Expression;
-                // This stores the new expression in Tag, as a real Leave would. If the expression
-                // is blank, it also puts the gray sample back.
-                TxtWatermark_Leave(textBox, EventArgs.Empty);
+                if (lookupByNumberApiUrlWindow.ShowDialog() == DialogResult.OK)
+                {
+                    textBox.ForeColor = Color.Black;
+                    textBox.Text = lookupByNumberApiUrlWindow.Expression;
+                    // This stores the new expression in Tag, as a real Leave would. If the expression
+                    // is blank, it also puts the gray sample back.
+                    TxtWatermark_Leave(textBox, EventArgs.Empty);
+                }
             }
         }
         private void ApiUrlExpressionButton_Click(object sender, EventArgs e)

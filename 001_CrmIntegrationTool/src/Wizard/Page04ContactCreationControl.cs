@@ -159,35 +159,39 @@ namespace CrmIntegrationTool.Wizard
 
         private void ApiUrlExpressionButton_Click(object sender, EventArgs e)
         {
-            var form = new ExpressionBuilderForm
+            using (var form = new ExpressionBuilderForm
             {
                 Expression = this.txtApiUrl.Tag as string,
                 Watermark = DefaultApiUrl,
                 Variables = this.variables,
-            };
-            if (form.ShowDialog() == DialogResult.OK)
+            })
             {
-                this.txtApiUrl.ForeColor = Color.Black;
-                this.txtApiUrl.Text = form.Expression;
-                // Reusing the Leave logic syncs Tag with the new text and restores the gray
-                // default when the expression came back blank.
-                this.TxtWatermark_Leave(this.txtApiUrl, EventArgs.Empty);
+                if (form.ShowDialog() == DialogResult.OK)
+                {
+                    this.txtApiUrl.ForeColor = Color.Black;
+                    this.txtApiUrl.Text = form.Expression;
+                    // Reusing the Leave logic syncs Tag with the new text and restores the gray
+                    // default when the expression came back blank.
+                    this.TxtWatermark_Leave(this.txtApiUrl, EventArgs.Empty);
+                }
             }
         }
 
         private void RequestDataExpressionButton_Click(object sender, EventArgs e)
         {
-            var form = new ExpressionBuilderForm
+            using (var form = new ExpressionBuilderForm
             {
                 Expression = this.txtRequestData.Tag as string,
                 Watermark = DefaultRequestDataJson,
                 Variables = this.variables,
-            };
-            if (form.ShowDialog() == DialogResult.OK)
+            })
             {
-                this.txtRequestData.ForeColor = Color.Black;
-                this.txtRequestData.Text = form.Expression;
-                this.TxtWatermark_Leave(this.txtRequestData, EventArgs.Empty);
+                if (form.ShowDialog() == DialogResult.OK)
+                {
+                    this.txtRequestData.ForeColor = Color.Black;
+                    this.txtRequestData.Text = form.Expression;
+                    this.TxtWatermark_Leave(this.txtRequestData, EventArgs.Empty);
+                }
             }
         }
 

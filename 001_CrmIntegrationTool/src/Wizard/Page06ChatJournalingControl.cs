@@ -78,44 +78,46 @@ namespace CrmIntegrationTool.Wizard
 
         private void ApiUrlExpressionButton_Click(object sender, EventArgs e)
         {
-            ExpressionBuilderForm expressionBuilderForm = new ExpressionBuilderForm
+            using (ExpressionBuilderForm expressionBuilderForm = new ExpressionBuilderForm
             {
                 Expression = txtApiUrl.Tag as string,
                 Watermark = DefaultApiUrl,
                 Variables = variables
-            };
-
-            DialogResult dialogResult = expressionBuilderForm.ShowDialog();
-            if (dialogResult == DialogResult.OK)
+            })
             {
-                // Set before the Leave handler below, which turns the text gray again when the
-                // expression is blank.
-                txtApiUrl.ForeColor = Color.Black;
-                txtApiUrl.Text = expressionBuilderForm.Expression;
-                // Tag, not Text, is what the Enter handler and the required-field checks read, so
-                // it must be synced from the new Text. This call also restores the watermark when
-                // the expression comes back blank.
-                TxtWatermark_Leave(txtApiUrl, EventArgs.Empty);
+                DialogResult dialogResult = expressionBuilderForm.ShowDialog();
+                if (dialogResult == DialogResult.OK)
+                {
+                    // Set before the Leave handler below, which turns the text gray again when the
+                    // expression is blank.
+                    txtApiUrl.ForeColor = Color.Black;
+                    txtApiUrl.Text = expressionBuilderForm.Expression;
+                    // Tag, not Text, is what the Enter handler and the required-field checks read, so
+                    // it must be synced from the new Text. This call also restores the watermark when
+                    // the expression comes back blank.
+                    TxtWatermark_Leave(txtApiUrl, EventArgs.Empty);
+                }
             }
         }
 
         private void RequestDataExpressionButton_Click(object sender, EventArgs e)
         {
-            ExpressionBuilderForm expressionBuilderForm = new ExpressionBuilderForm
+            using (ExpressionBuilderForm expressionBuilderForm = new ExpressionBuilderForm
             {
                 Expression = txtRequestData.Tag as string,
                 Watermark = DefaultRequestDataJson,
                 Variables = variables
-            };
-
-            DialogResult dialogResult = expressionBuilderForm.ShowDialog();
-            if (dialogResult == DialogResult.OK)
+            })
             {
-                txtRequestData.ForeColor = Color.Black;
-                txtRequestData.Text = expressionBuilderForm.Expression;
-                // Same as the URL button: Tag is synced and the watermark is restored for a blank
-                // expression.
-                TxtWatermark_Leave(txtRequestData, EventArgs.Empty);
+                DialogResult dialogResult = expressionBuilderForm.ShowDialog();
+                if (dialogResult == DialogResult.OK)
+                {
+                    txtRequestData.ForeColor = Color.Black;
+                    txtRequestData.Text = expressionBuilderForm.Expression;
+                    // Same as the URL button: Tag is synced and the watermark is restored for a blank
+                    // expression.
+                    TxtWatermark_Leave(txtRequestData, EventArgs.Empty);
+                }
             }
         }
 
