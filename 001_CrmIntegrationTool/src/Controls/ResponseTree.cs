@@ -247,12 +247,14 @@ namespace CrmIntegrationTool.Controls
         {
             // The rule is prefilled as Equal against the node's value as text. Returns null when
             // the dialog is cancelled.
-            var form = new NewRuleForm();
-            form.Rule.Path = tag.Path;
-            form.Rule.MatchingType = MatchingType.Equals;
-            form.Rule.Ethalon = tag.Value.ToString();
-            if (form.ShowDialog() == DialogResult.OK)
-                return form.Rule;
+            using (var form = new NewRuleForm())
+            {
+                form.Rule.Path = tag.Path;
+                form.Rule.MatchingType = MatchingType.Equals;
+                form.Rule.Ethalon = tag.Value.ToString();
+                if (form.ShowDialog() == DialogResult.OK)
+                    return form.Rule;
+            }
 
             return null;
         }
@@ -295,23 +297,25 @@ namespace CrmIntegrationTool.Controls
 
         private void AddVariable(NodeTag tag)
         {
-            var form = new NewVariableForm();
-            form.Variable.PathInternal = tag.Path;
-            // The default name is the last path segment; "Contact.Address.City" gives "City".
-            form.Variable.Name = tag.Path.Split('.').LastOrDefault();
-
-            if (form.ShowDialog() == DialogResult.OK)
+            using (var form = new NewVariableForm())
             {
-                var children = _templateView.FindForObject(_scenario).Children;
+                form.Variable.PathInternal = tag.Path;
+                // The default name is the last path segment; "Contact.Address.City" gives "City".
+                form.Variable.Name = tag.Path.Split('.').LastOrDefault();
 
-                var variablesView = children.OfType<VariablesView>().First();
-                variablesView?.Add(form.Variable);
-
-                if (form.OutputType != null)
+                if (form.ShowDialog() == DialogResult.OK)
                 {
-                    var outputsView = children.OfType<OutputsView>().First();
-                    // The output refers to the variable by its name in brackets, e.g. "[City]".
-                    outputsView.Add(new ScenarioOutput {OutputType = form.OutputType, Value = $"[{form.Variable.Name}]"});
+                    var children = _templateView.FindForObject(_scenario).Children;
+
+                    var variablesView = children.OfType<VariablesView>().First();
+                    variablesView?.Add(form.Variable);
+
+                    if (form.OutputType != null)
+                    {
+                        var outputsView = children.OfType<OutputsView>().First();
+                        // The output refers to the variable by its name in brackets, e.g. "[City]".
+                        outputsView.Add(new ScenarioOutput {OutputType = form.OutputType, Value = $"[{form.Variable.Name}]"});
+                    }
                 }
             }
         }
