@@ -238,6 +238,7 @@ namespace CrmIntegrationTool.Controls
                     else
                         contextMenu.Items.Add("Expand", null, (o, args) => node.ExpandAll());
 
+                    node.ContextMenuStrip?.Dispose();
                     node.ContextMenuStrip = contextMenu;
                 }
             }

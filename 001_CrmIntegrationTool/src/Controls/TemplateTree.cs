@@ -180,6 +180,7 @@ namespace CrmIntegrationTool.Controls
                             strip.Items.Add(action.Name, null, (o, args) => action.Execute(view));
                         }
 
+                        node.ContextMenuStrip?.Dispose();
                         node.ContextMenuStrip = strip;
                     }
                 }
