@@ -21,6 +21,7 @@ namespace CrmIntegrationTool.Controls
         private ProtocolScenario _scenario;
         private ResponseRepresentation _representation;
         private List<VariablesMatchingResult> _variables;
+        private Font _boldFont;
 
         private IContainer components;
         private TextBox pathTextBox;
@@ -131,7 +132,7 @@ namespace CrmIntegrationTool.Controls
 
                         if (variable != null)
                         {
-                            node.NodeFont = new Font(treeView.Font, FontStyle.Bold);
+                            node.NodeFont = _boldFont ??= new Font(treeView.Font, FontStyle.Bold);
                             node.Text += $" ({variable.Name})";
                         }
 
@@ -327,6 +328,9 @@ namespace CrmIntegrationTool.Controls
                 components.Dispose();
 
             base.Dispose(disposing);
+
+            if (disposing)
+                _boldFont?.Dispose();
         }
 
         private void InitializeComponent()
