@@ -38,11 +38,12 @@ namespace GenericUtilsNet {
 				} else {
 					var tcs = new TaskCompletionSource< bool >();
 
-					token.Register(
+					var registration = token.Register(
 						() => {
 							tcs.TrySetCanceled();
 						}
 					);
+					tcs.Task.ContinueWith( _ => registration.Dispose(), TaskContinuationOptions.ExecuteSynchronously );
 
 					m_waits.Enqueue( tcs );
 
@@ -52,19 +53,20 @@ namespace GenericUtilsNet {
 		}
 
 		public void Set() {
-			TaskCompletionSource< bool > toRelease = null;
+			TaskCompletionSource< bool > toRelease;
 
-			lock( m_waits ) {
-				if( m_waits.Count > 0 ) {
-					toRelease = m_waits.Dequeue();
-				} else if( !m_signaled ) {
-					m_signaled = true;
+			// A waiter whose token was cancelled cannot take the signal, so it goes to the next one.
+			do {
+				toRelease = null;
+
+				lock( m_waits ) {
+					if( m_waits.Count > 0 ) {
+						toRelease = m_waits.Dequeue();
+					} else if( !m_signaled ) {
+						m_signaled = true;
+					}
 				}
-			}
-
-			if( toRelease != null ) {
-				toRelease.TrySetResult( true );
-			}
+			} while( toRelease != null && !toRelease.TrySetResult( true ) );
 		}
 	}
 }

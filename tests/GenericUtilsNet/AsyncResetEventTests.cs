@@ -1,3 +1,4 @@
+using System;
 using System.Threading;
 using GenericUtilsNet;
 using Xunit;
@@ -33,9 +34,28 @@ namespace Tests.GenericUtilsNet
         public void AutoResetWaitIsCancelledByItsToken()
         {
             var cts = new CancellationTokenSource();
-            var wait = new AsyncAutoResetEvent().WaitAsync(cts.Token);
+            var e = new AsyncAutoResetEvent();
+            var wait = e.WaitAsync(cts.Token);
             cts.Cancel();
             Assert.True(wait.IsCanceled);
+            e.Set();
+            Assert.True(e.WaitAsync().IsCompleted);
+        }
+
+        [Fact]
+        public void AutoResetWaitLetsGoOfItsTokenWhenReleased()
+        {
+            var cts = new CancellationTokenSource();
+            var e = new AsyncAutoResetEvent();
+            WeakReference released = null;
+            // The wait is made on a thread of its own, so that no stack slot here keeps it alive.
+            var thread = new Thread(() => { var wait = e.WaitAsync(cts.Token); e.Set(); released = new WeakReference(wait); });
+            thread.Start();
+            thread.Join();
+            GC.Collect();
+            GC.WaitForPendingFinalizers();
+            Assert.False(released.IsAlive);
+            GC.KeepAlive(cts);
         }
 
         [Fact]
