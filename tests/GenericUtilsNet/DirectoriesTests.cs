@@ -1,3 +1,4 @@
+using System;
 using GenericUtilsNet.Directories;
 using Xunit;
 
@@ -24,5 +25,12 @@ namespace Tests.GenericUtilsNet
         [InlineData("96", "Asia/Calcutta")]
         [InlineData("999", null)]
         public void TimezoneById(string id, string linux) => Assert.Equal(linux, Timezones.GetTimezone(id)?.LinuxTimezone);
+
+        [Fact]
+        public void DateLineWestLinuxIdHasTheEntryOffset()
+        {
+            var timezone = Timezones.GetTimezone("121");
+            Assert.Equal(TimeSpan.Parse(timezone.Offset), TimeZoneInfo.FindSystemTimeZoneById(timezone.LinuxTimezone).BaseUtcOffset);
+        }
     }
 }

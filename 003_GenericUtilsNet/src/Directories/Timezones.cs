@@ -11,7 +11,7 @@ namespace GenericUtilsNet.Directories
             // map: https://learn.microsoft.com/en-us/previous-versions/windows/embedded/ms912391(v=winembedded.11)?redirectedfrom=MSDN
             // other: https://learn.microsoft.com/en-us/windows-hardware/manufacture/desktop/default-time-zones?view=windows-11
             _timezones = new Dictionary<string, Timezone>() {
-                { "121", new Timezone("121", "-12:00 (International Date Line West)",       "-12:00", "Etc/GMT-12",                  "UTC+12") },
+                { "121", new Timezone("121", "-12:00 (International Date Line West)",       "-12:00", "Etc/GMT+12",                  "Dateline Standard Time") },
 
                 { "120", new Timezone("120", "-11:00 (Midway Island, Samoa)",               "-11:00", "Pacific/Samoa",               "UTC-11") },
 
