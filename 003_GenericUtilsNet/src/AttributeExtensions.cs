@@ -15,7 +15,7 @@ namespace GenericUtilsNet {
             Type type = value.GetType();
             if(type.IsEnum) {
                 string name = Enum.GetName(type, value);
-                return type.GetField(name).GetCustomAttributes(typeof(TAttribute), false).FirstOrDefault() as TAttribute;
+                return name == null ? null : type.GetField(name).GetCustomAttributes(typeof(TAttribute), false).FirstOrDefault() as TAttribute;
             }
 
             return null;

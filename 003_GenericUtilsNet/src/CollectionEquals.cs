@@ -19,8 +19,10 @@ namespace GenericUtilsNet {
 				throw new ArgumentNullException( nameof( right ) );
 			}
 
+			var rightItems = right.ToLookup( item => item, equalityComparer );
+
 			return	left.Count() == right.Count() &&
-					!left.Except( right, equalityComparer ).Any();
+					left.GroupBy( item => item, equalityComparer ).All( group => group.Count() == rightItems[ group.Key ].Count() );
 		}
 
 		public static bool EqualsInvariantOrder< TValue >( IEnumerable< TValue > left, IEnumerable< TValue > right ) {
