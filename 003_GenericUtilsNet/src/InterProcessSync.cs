@@ -15,7 +15,7 @@ namespace GenericUtilsNet {
             try{
                 _stream = File.Open(Name, FileMode.OpenOrCreate, FileAccess.Read, FileShare.None);
                 return true;
-            } catch {
+            } catch(IOException e) when(!(e is DirectoryNotFoundException)) {
                 return false;
             }
         }
