@@ -518,9 +518,9 @@ namespace	LoggerNet
             catch (Exception e)
             {
                 _exception = e;
-                // When rotation fails the log stays closed until Init or SetSeverityLevel reopens
-                // it.
+                // When rotation fails the log is reopened on the original file and goes on there.
                 Close();
+                mLog = CreateStreamWriter(mLogPathFileName);
             }
 
             return false;

@@ -381,6 +381,8 @@ namespace	LoggerNet
             {
                 _log?.Dispose();
                 _log = null;
+                // The move or the reopen failed: writing goes on in the original file.
+                _log = CreateStreamWriter(_logPathFileName);
             }
         }
 

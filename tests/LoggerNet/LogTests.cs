@@ -50,6 +50,20 @@ namespace Tests.LoggerNet
             Assert.Contains("second", current);
             Assert.DoesNotContain("first ", current);
         }
+
+        [Fact]
+        public void LogGoesOnWhenTheBackupCannotBeMade()
+        {
+            var blocker = Path.Combine(Dir, "Backup");
+            File.WriteAllText(blocker, "");
+            Assert.True(Log.Init(LogFile, Log.Severity.Highest, 3));
+            Log.mMaxSize = 1;
+            Log.Info("first " + new string('x', 1100));
+            Log.Info("second");
+            Log.Close();
+            File.Delete(blocker);
+            Assert.Contains("second", File.ReadAllText(LogFile));
+        }
     }
 
     public class Log2Tests : IDisposable
@@ -92,6 +106,19 @@ namespace Tests.LoggerNet
             var current = File.ReadAllText(LogFile);
             Assert.Contains("second", current);
             Assert.DoesNotContain("first ", current);
+        }
+
+        [Fact]
+        public void LogGoesOnWhenTheBackupCannotBeMade()
+        {
+            Assert.True(_log.Init(LogFile));
+            File.WriteAllText(Path.Combine(_dir, "Backup"), "");
+            _log.SetSeverityLevel(Severity.Highest);
+            _log.MaxSize = 1;
+            _log.Info("first " + new string('x', 1100));
+            _log.Info("second");
+            _log.Close();
+            Assert.Contains("second", File.ReadAllText(LogFile));
         }
     }
 }
