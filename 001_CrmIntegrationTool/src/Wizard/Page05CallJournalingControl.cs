@@ -246,7 +246,7 @@ namespace CrmIntegrationTool.Wizard
         {
             // The builder opens on Tag rather than Text, so it starts empty instead of on the gray
             // default.
-            ExpressionBuilderForm expressionBuilderForm = new()
+            using ExpressionBuilderForm expressionBuilderForm = new()
             {
                 Expression = txtApiUrl.Tag as string,
                 Watermark = DefaultApiUrl,
@@ -266,7 +266,7 @@ namespace CrmIntegrationTool.Wizard
 
         private void RequestDataInboundExpressionButton_Click(object sender, EventArgs e)
         {
-            ExpressionBuilderForm expressionBuilderForm = new()
+            using ExpressionBuilderForm expressionBuilderForm = new()
             {
                 Expression = txtRequestDataInbound.Tag as string,
                 Watermark = DefaultRequestDataJson,
@@ -283,7 +283,7 @@ namespace CrmIntegrationTool.Wizard
 
         private void RequestDataMissedExpressionButton_Click(object sender, EventArgs e)
         {
-            ExpressionBuilderForm expressionBuilderForm = new()
+            using ExpressionBuilderForm expressionBuilderForm = new()
             {
                 Expression = txtRequestDataMissed.Tag as string,
                 Watermark = DefaultRequestDataJson,
@@ -300,7 +300,7 @@ namespace CrmIntegrationTool.Wizard
 
         private void RequestDataOutboundExpressionButton_Click(object sender, EventArgs e)
         {
-            ExpressionBuilderForm expressionBuilderForm = new()
+            using ExpressionBuilderForm expressionBuilderForm = new()
             {
                 Expression = txtRequestDataOutbound.Tag as string,
                 Watermark = DefaultRequestDataJson,
@@ -317,7 +317,7 @@ namespace CrmIntegrationTool.Wizard
 
         private void RequestDataNotansweredExpressionButton_Click(object sender, EventArgs e)
         {
-            ExpressionBuilderForm expressionBuilderForm = new()
+            using ExpressionBuilderForm expressionBuilderForm = new()
             {
                 Expression = txtRequestDataNotanswered.Tag as string,
                 Watermark = DefaultRequestDataJson,
