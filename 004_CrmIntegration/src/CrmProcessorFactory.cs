@@ -29,13 +29,14 @@ namespace CrmIntegration
             // The value factory can run more than once under contention, but only one wrapper is
             // stored per id; one built and not stored is disposed.
             ICrmProcessorWrapper created = null;
+            var entries = (ICollection<KeyValuePair<string, ICrmProcessorWrapper>>)_wrappers;
             var wrapper = _wrappers.GetOrAdd(crmIntegrationId, id =>
             {
                 return created = _crmProcessorWrapperFactory(id, (i) =>
                 {
                     // Called back by the wrapper on disposal, so a later Get builds a fresh
                     // wrapper. Only that wrapper's own entry is dropped.
-                    ((ICollection<KeyValuePair<string, ICrmProcessorWrapper>>)_wrappers).Remove(new KeyValuePair<string, ICrmProcessorWrapper>(i, created));
+                    entries.Remove(new KeyValuePair<string, ICrmProcessorWrapper>(i, created));
                 });
             });
 
@@ -43,7 +44,7 @@ namespace CrmIntegration
                 (created as IDisposable)?.Dispose();
             // A wrapper whose link or template was missing disposed itself before it was stored.
             else if (wrapper.Processor == null)
-                ((ICollection<KeyValuePair<string, ICrmProcessorWrapper>>)_wrappers).Remove(new KeyValuePair<string, ICrmProcessorWrapper>(crmIntegrationId, wrapper));
+                entries.Remove(new KeyValuePair<string, ICrmProcessorWrapper>(crmIntegrationId, wrapper));
             return wrapper;
         }
 
