@@ -293,8 +293,7 @@ namespace	LoggerNet
                 sev = SeverityToString(s);
 
             // The thread id is padded to four digits, for example 7 gives "0007".
-            var sHeader = string.Format(fmtHeader, d, Thread.CurrentThread.ManagedThreadId.ToString("d4"), sev, lvl);
-            mLog.Write(sHeader);
+            mLog.Write(string.Format(fmtHeader, d, Thread.CurrentThread.ManagedThreadId.ToString("d4"), sev, lvl));
         }
 
         public static void SetSeverityLevel(Severity s, int level)

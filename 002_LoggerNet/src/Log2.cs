@@ -330,8 +330,7 @@ namespace	LoggerNet
         void WriteHeader(Severity s)
         {
             DateTime d = DateTime.Now;
-            var sHeader = string.Format(_fmtHeader, d, _tidIsUsed ? Thread.CurrentThread.ManagedThreadId.ToString("d4") : "",  SimpleSeverityString(s));
-            _log.Write(sHeader);
+            _log.Write(string.Format(_fmtHeader, d, _tidIsUsed ? Thread.CurrentThread.ManagedThreadId.ToString("d4") : "",  SimpleSeverityString(s)));
         }
 
         static string SimpleSeverityString(Severity s)
