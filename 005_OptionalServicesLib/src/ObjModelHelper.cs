@@ -13,7 +13,7 @@ namespace OptionalServicesLib
         public static Task<IPhoneSystem> InitializeObjectModelConnectionAsync()
         {
             // Runs on the thread pool because the retry loop blocks its thread while it waits.
-            return Task.Run(new Func<IPhoneSystem>(() =>
+            return Task.Run(() =>
             {
                 int reconnectCount = 0;
                 IPhoneSystem phoneSystemRoot;
@@ -48,7 +48,7 @@ namespace OptionalServicesLib
                 }
 
                 return phoneSystemRoot;
-            }));
+            });
         }
     }
 }
