@@ -48,7 +48,7 @@ namespace GenericUtilsNet {
             return GenerateRandomPassword(len, len, PasswordGenerationOptions.DigitsLettersAnyCase);
         }
 
-        public static string GenerateRandomPassword(int minLen, int maxLen, PasswordGenerationOptions Options = PasswordGenerationOptions.DigitsLettersLowerCase ) {
+        public static string GenerateRandomPassword(int minLen, int maxLen, PasswordGenerationOptions options = PasswordGenerationOptions.DigitsLettersLowerCase ) {
             const string PUNCTUATION              = "!#$%&()*+,-./:;<=>?@{}";
             const string DIGITS                   = "0123456789";
             const string LETTERS_UPPERCASE        = "ABCDEFGHIJKLMNOPQRSTUVWXYZ";
@@ -65,19 +65,19 @@ namespace GenericUtilsNet {
             rd.GetBytes( rnd );
 
             string charsAlphabet = "";
-            if( (Options & PasswordGenerationOptions.Digits) != 0 ) {
+            if( (options & PasswordGenerationOptions.Digits) != 0 ) {
                 charsAlphabet = DIGITS;
             }
 
-            if( (Options & PasswordGenerationOptions.LettersLowerCase) != 0 ) {
+            if( (options & PasswordGenerationOptions.LettersLowerCase) != 0 ) {
                 charsAlphabet += LETTERS_LOWERCASE;
             }
 
-            if( (Options & PasswordGenerationOptions.LettersUpperCase) != 0 ) {
+            if( (options & PasswordGenerationOptions.LettersUpperCase) != 0 ) {
                 charsAlphabet += LETTERS_UPPERCASE;
             }
 
-            if( (Options & PasswordGenerationOptions.Punctuation) != 0 ) {
+            if( (options & PasswordGenerationOptions.Punctuation) != 0 ) {
                 charsAlphabet += PUNCTUATION;
             }
 
