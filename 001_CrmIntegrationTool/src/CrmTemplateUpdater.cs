@@ -31,9 +31,9 @@ namespace CrmIntegrationTool
 
                 try
                 {
-                    using (var str = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
+                    using (var stream = new FileStream(file, FileMode.Open, FileAccess.Read, FileShare.Read))
                     {
-                        CrmIntegrationTemplate template = CrmTemplateFuncs.Read(str);
+                        CrmIntegrationTemplate template = CrmTemplateFuncs.Read(stream);
 
                         Item item = GetItem(existingItems, fileName, name);
 

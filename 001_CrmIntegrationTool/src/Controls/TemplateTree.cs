@@ -140,9 +140,9 @@ namespace CrmIntegrationTool.Controls
             }
         }
 
-        private void OnViewSelected(BaseView e)
+        private void OnViewSelected(BaseView view)
         {
-            ViewSelected?.Invoke(this, e);
+            ViewSelected?.Invoke(this, view);
         }
 
         private void SetText(TreeNode node, BaseView view)

@@ -110,8 +110,8 @@ namespace CrmIntegrationTool.ViewModel
 
             // The model position is looked up separately from the view position. If the two orders
             // ever differ, the swap acts on the model's own neighbour.
-            int viewIndex = Array.IndexOf(this.PropertiesCollection, baseView.Object);
-            PropertiesCollection = SwapCollectionItems(viewIndex, viewIndex - 1);
+            int itemIndex = Array.IndexOf(this.PropertiesCollection, baseView.Object);
+            PropertiesCollection = SwapCollectionItems(itemIndex, itemIndex - 1);
             this.OnChildrenChanged();
         }
 
@@ -126,8 +126,8 @@ namespace CrmIntegrationTool.ViewModel
                 _items.Insert(index + 1, (TView)baseView);
             }
 
-            int viewIndex = Array.IndexOf(this.PropertiesCollection, baseView.Object);
-            PropertiesCollection = SwapCollectionItems(viewIndex, viewIndex + 1);
+            int itemIndex = Array.IndexOf(this.PropertiesCollection, baseView.Object);
+            PropertiesCollection = SwapCollectionItems(itemIndex, itemIndex + 1);
             this.OnChildrenChanged();
         }
 
@@ -174,9 +174,9 @@ namespace CrmIntegrationTool.ViewModel
             if (startIndex < 0 || startIndex > PropertiesCollection.Length - 1 || destinationIndex < 0 || destinationIndex > PropertiesCollection.Length - 1)
                 return PropertiesCollection.ToArray();
 
-            var destinationParameter = PropertiesCollection[destinationIndex];
+            var destinationItem = PropertiesCollection[destinationIndex];
             PropertiesCollection[destinationIndex] = PropertiesCollection[startIndex];
-            PropertiesCollection[startIndex] = destinationParameter;
+            PropertiesCollection[startIndex] = destinationItem;
             return PropertiesCollection.ToArray();
         }
     }

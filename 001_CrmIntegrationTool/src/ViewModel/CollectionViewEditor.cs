@@ -11,9 +11,9 @@ namespace CrmIntegrationTool.ViewModel
     {
         CollectionForm _collectionForm;
         PropertyGrid _propertyGrid;
-        Type _collectionType;
+        Type _itemType;
 
-        public CollectionViewEditor(Type type) : base(type) { _collectionType = CollectionItemType; }
+        public CollectionViewEditor(Type type) : base(type) { _itemType = CollectionItemType; }
 
         /// <summary>
         /// When the edited instance is not itself a collection view, a field implementing
@@ -31,10 +31,10 @@ namespace CrmIntegrationTool.ViewModel
                 var collectionFields = this.Context.Instance.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance | BindingFlags.NonPublic).Where(f => f.FieldType.GetInterface(typeof(IBaseCollectionView).Name) != null);
                 if (collectionFields.Count() > 1)
                 {
-                    var exactMatches = collectionFields.Where(f => f.Name.IndexOf(this.Context.PropertyDescriptor.Name, StringComparison.CurrentCultureIgnoreCase) >= 0);
-                    if (exactMatches.Count() == 1)
+                    var nameMatches = collectionFields.Where(f => f.Name.IndexOf(this.Context.PropertyDescriptor.Name, StringComparison.CurrentCultureIgnoreCase) >= 0);
+                    if (nameMatches.Count() == 1)
                     {
-                        collection = (IBaseCollectionView)exactMatches.First().GetValue(this.Context.Instance);
+                        collection = (IBaseCollectionView)nameMatches.First().GetValue(this.Context.Instance);
                     }
                     else
                     {
@@ -118,7 +118,7 @@ namespace CrmIntegrationTool.ViewModel
 
             var baseViews = list.Cast<BaseView>().ToList();
 
-            GetCollection(_collectionType).ResetItems(baseViews);
+            GetCollection(_itemType).ResetItems(baseViews);
 
             return list;
         }
