@@ -28,8 +28,7 @@ namespace CrmIntegrationTool.ViewModel
                 _actions.Add(new ViewAction("Clone", view =>
                 {
                     // New(null) must return the same type as this view, or CloneTo throws.
-                    var c = collection.New(null);
-                    this.CloneTo(c);
+                    this.CloneTo(collection.New(null));
                 }));
                 _actions.Add(new ViewAction("Delete", view =>
                 {
@@ -70,7 +69,7 @@ namespace CrmIntegrationTool.ViewModel
         protected internal virtual void CloneTo(BaseView destination)
         {
             if (GetType() != destination.GetType())
-                throw new Exception($"Impossible to clone objects of different types.");
+                throw new Exception("Impossible to clone objects of different types.");
 
             var props = GetType().GetProperties();
             foreach (var prop in props)
