@@ -46,7 +46,7 @@ namespace CrmIntegrationTool.Wizard
 
         public void UpdateTemplate(CrmIntegration.CrmIntegrationTemplate template)
         {
-            var lookupByNumberApiUrl = new CrmIntegration.ProtocolScenario()
+            var lookupByNumberScenario = new CrmIntegration.ProtocolScenario()
             {
                 Id = string.Empty,
                 ScenarioType = CrmIntegration.ScenarioType.REST,
@@ -54,28 +54,28 @@ namespace CrmIntegrationTool.Wizard
 
             // Each doubled brace is split, so "{{" never reaches the request URL. For example,
             // "a{{b}}c" becomes "a{ {b} }c".
-            lookupByNumberApiUrl.Request.Url = txtLookupByNumberApiUrl.Text.Replace("{{", "{ {").Replace("}}", "} }");
-            lookupByNumberApiUrl.Request.RequestType = CrmIntegration.RequestType.Get;
-            lookupByNumberApiUrl.Request.ResponseType = CrmIntegration.ResponseType.Json;
-            lookupByNumberApiUrl.Outputs.AllowEmpty = false;
+            lookupByNumberScenario.Request.Url = txtLookupByNumberApiUrl.Text.Replace("{{", "{ {").Replace("}}", "} }");
+            lookupByNumberScenario.Request.RequestType = CrmIntegration.RequestType.Get;
+            lookupByNumberScenario.Request.ResponseType = CrmIntegration.ResponseType.Json;
+            lookupByNumberScenario.Outputs.AllowEmpty = false;
 
-            var lookupByEmailApiUrl = new CrmIntegration.ProtocolScenario()
+            var lookupByEmailScenario = new CrmIntegration.ProtocolScenario()
             {
                 Id = "LookupByEmail",
                 ScenarioType = CrmIntegration.ScenarioType.REST,
             };
 
-            lookupByEmailApiUrl.Request.Url = txtLookupByEmailApiUrl.Text.Replace("{{", "{ {").Replace("}}", "} }");
-            lookupByEmailApiUrl.Request.RequestType = CrmIntegration.RequestType.Get;
-            lookupByEmailApiUrl.Request.ResponseType = CrmIntegration.ResponseType.Json;
-            lookupByEmailApiUrl.Outputs.AllowEmpty = false;
+            lookupByEmailScenario.Request.Url = txtLookupByEmailApiUrl.Text.Replace("{{", "{ {").Replace("}}", "} }");
+            lookupByEmailScenario.Request.RequestType = CrmIntegration.RequestType.Get;
+            lookupByEmailScenario.Request.ResponseType = CrmIntegration.ResponseType.Json;
+            lookupByEmailScenario.Outputs.AllowEmpty = false;
 
             // The existing scenarios are copied first so that entries added by earlier pages are
             // kept. The number lookup must be added before the email lookup, because the Add*
             // methods read them back by position.
             var scenarios = new List<CrmIntegration.ProtocolScenario>(template.Scenarios);
-            scenarios.Add(lookupByNumberApiUrl);
-            scenarios.Add(lookupByEmailApiUrl);
+            scenarios.Add(lookupByNumberScenario);
+            scenarios.Add(lookupByEmailScenario);
 
             template.Scenarios = scenarios.ToArray();
         }
@@ -112,17 +112,17 @@ namespace CrmIntegrationTool.Wizard
 
         private void ApiUrlExpressionButtonClick(TextBox textBox, string watermark, List<Converters.ExpressionVariable> variables)
         {
-            using (var lookupByNumberApiUrlWindow = new Forms.ExpressionBuilderForm
+            using (var expressionBuilderForm = new Forms.ExpressionBuilderForm
             {
                 Expression = textBox.Tag as string,
                 Watermark = watermark,
                 Variables = variables
             })
             {
-                if (lookupByNumberApiUrlWindow.ShowDialog() == DialogResult.OK)
+                if (expressionBuilderForm.ShowDialog() == DialogResult.OK)
                 {
                     textBox.ForeColor = Color.Black;
-                    textBox.Text = lookupByNumberApiUrlWindow.Expression;
+                    textBox.Text = expressionBuilderForm.Expression;
                     // This stores the new expression in Tag, as a real Leave would. If the expression
                     // is blank, it also puts the gray sample back.
                     TxtWatermark_Leave(textBox, EventArgs.Empty);
@@ -132,9 +132,9 @@ namespace CrmIntegrationTool.Wizard
         private void ApiUrlExpressionButton_Click(object sender, EventArgs e)
         {
             // Any sender other than the number button is treated as the email button.
-            var txtApiHost = (sender == lookupByNumberApiUrlExpressionButton) ? txtLookupByNumberApiUrl : txtLookupByEmailApiUrl;
-            var WatermarkText = (sender == lookupByNumberApiUrlExpressionButton) ? DefaultApiForNumberUrl : DefaultApiForEmailUrl;
-            var _variables = (sender == lookupByNumberApiUrlExpressionButton) ? new List<Converters.ExpressionVariable>()
+            var textBox = (sender == lookupByNumberApiUrlExpressionButton) ? txtLookupByNumberApiUrl : txtLookupByEmailApiUrl;
+            var watermark = (sender == lookupByNumberApiUrlExpressionButton) ? DefaultApiForNumberUrl : DefaultApiForEmailUrl;
+            var variables = (sender == lookupByNumberApiUrlExpressionButton) ? new List<Converters.ExpressionVariable>()
             {
                 new Converters.ExpressionVariable("Number", "Phone number to search."),
                 new Converters.ExpressionVariable("CallDirection", "The call direction during contact lookup, it can be “Inbound” or “Outbound”."),
@@ -142,7 +142,7 @@ namespace CrmIntegrationTool.Wizard
             {
                 new Converters.ExpressionVariable("Email", "Email to search.")
             };
-            ApiUrlExpressionButtonClick(txtApiHost, WatermarkText, _variables);
+            ApiUrlExpressionButtonClick(textBox, watermark, variables);
         }
 
         /// <summary>
