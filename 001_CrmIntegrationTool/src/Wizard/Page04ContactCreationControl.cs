@@ -28,16 +28,16 @@ namespace CrmIntegrationTool.Wizard
         public Page04ContactCreationControl()
         {
             this.InitializeComponent();
-            var page = new WizardPagePanel()
+            var panel = new WizardPagePanel()
             {
                 Title = "Query to create a customer in CRM",
                 Subtitle = "Enable contact creation for the cases that contact does not exist in your CRM. Learn more here",
                 SubtitleLink = "here",
                 SubtitleLinkTarget = "https://www.brivolia.com/docs/crm-integration/#h.jlf8vkg3rj3e",
             };
-            this.Controls.Add(page);
+            this.Controls.Add(panel);
             // This places the header panel behind the designer controls.
-            page.SendToBack();
+            panel.SendToBack();
 
             // The designer starts the box checked, so this change raises CheckedChanged and
             // disables the inputs. If the designer default were false, no event would fire and the
