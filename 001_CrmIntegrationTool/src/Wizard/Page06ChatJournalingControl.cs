@@ -85,8 +85,7 @@ namespace CrmIntegrationTool.Wizard
                 Variables = variables
             })
             {
-                DialogResult dialogResult = expressionBuilderForm.ShowDialog();
-                if (dialogResult == DialogResult.OK)
+                if (expressionBuilderForm.ShowDialog() == DialogResult.OK)
                 {
                     // Set before the Leave handler below, which turns the text gray again when the
                     // expression is blank.
@@ -109,8 +108,7 @@ namespace CrmIntegrationTool.Wizard
                 Variables = variables
             })
             {
-                DialogResult dialogResult = expressionBuilderForm.ShowDialog();
-                if (dialogResult == DialogResult.OK)
+                if (expressionBuilderForm.ShowDialog() == DialogResult.OK)
                 {
                     txtRequestData.ForeColor = Color.Black;
                     txtRequestData.Text = expressionBuilderForm.Expression;
@@ -252,7 +250,7 @@ namespace CrmIntegrationTool.Wizard
         /// </summary>
         private ProtocolScenario CreateReportChatScenario(string id, string requestData)
         {
-            ProtocolScenario protocolScenario = new ProtocolScenario
+            return new ProtocolScenario
             {
                 Id = id,
                 ScenarioType = ScenarioType.REST,
@@ -266,8 +264,6 @@ namespace CrmIntegrationTool.Wizard
                     RequestEncoding = RequestEncodingType.Json
                 }
             };
-
-            return protocolScenario;
         }
 
         public void UpdateTemplate(CrmIntegrationTemplate template)
