@@ -62,7 +62,7 @@ namespace CrmIntegrationTool.Wizard
             this.txtApiUrl.Name = "txtApiUrl";
             this.txtApiUrl.Size = new System.Drawing.Size(789, 27);
             this.txtApiUrl.TabIndex = 2;
-            this.txtApiUrl.Text = "https://api.example.com/create";
+            this.txtApiUrl.Text = DefaultApiUrl;
             this.toolTip.SetToolTip(this.txtApiUrl, "The URL that will create an unknown number to the CRM system.");
             this.txtApiUrl.Enter += this.TxtWatermark_Enter;
             this.txtApiUrl.Leave += this.TxtWatermark_Leave;
@@ -107,7 +107,7 @@ namespace CrmIntegrationTool.Wizard
             this.txtRequestData.Name = "txtRequestData";
             this.txtRequestData.Size = new System.Drawing.Size(789, 27);
             this.txtRequestData.TabIndex = 6;
-            this.txtRequestData.Text = "{\"firstname\": \"New BRIVOLIA Contact\", \"phone\": \"[Number]\"}";
+            this.txtRequestData.Text = DefaultRequestDataJson;
             this.toolTip.SetToolTip(this.txtRequestData, "The data to send in the POST request to create a contact in the CRM system.");
             this.txtRequestData.Enter += this.TxtWatermark_Enter;
             this.txtRequestData.Leave += this.TxtWatermark_Leave;

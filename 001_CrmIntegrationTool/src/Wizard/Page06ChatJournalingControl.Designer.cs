@@ -79,7 +79,7 @@ namespace CrmIntegrationTool.Wizard
             this.txtApiUrl.Name = "txtApiUrl";
             this.txtApiUrl.Size = new System.Drawing.Size(789, 27);
             this.txtApiUrl.TabIndex = 2;
-            this.txtApiUrl.Text = "https://api.example.com/createChat";
+            this.txtApiUrl.Text = DefaultApiUrl;
             this.toolTip.SetToolTip(this.txtApiUrl, "The URL that will create chat journaling record for the chat session to the CRM s" +
         "ystem.");
             this.txtApiUrl.Enter += new System.EventHandler(this.TxtWatermark_Enter);
@@ -125,7 +125,7 @@ namespace CrmIntegrationTool.Wizard
             this.txtRequestData.Name = "txtRequestData";
             this.txtRequestData.Size = new System.Drawing.Size(789, 27);
             this.txtRequestData.TabIndex = 6;
-            this.txtRequestData.Text = "{\"duration\": \"[Duration]\", \"email\": \"[Email]\", \"agent\": \"[Agent]\"}";
+            this.txtRequestData.Text = DefaultRequestDataJson;
             this.toolTip.SetToolTip(this.txtRequestData, "The data to send in the POST request to create the chat activity in the CRM syste" +
         "m.");
             this.txtRequestData.Enter += new System.EventHandler(this.TxtWatermark_Enter);
