@@ -69,7 +69,7 @@ namespace CrmIntegrationTool.Wizard
             this.lblSummaryDescription.UseCompatibleTextRendering = true;
             this.lblSummaryDescription.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.LblSummaryDescription_LinkClicked);
             // 
-            // Page08SummaryControl
+            // Page07SummaryControl
             // 
             this.AutoScaleDimensions = new System.Drawing.SizeF(8F, 20F);
             this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -78,7 +78,7 @@ namespace CrmIntegrationTool.Wizard
             this.Controls.Add(this.lblSummary);
             this.Controls.Add(this.backgroundPicture);
             this.Margin = new System.Windows.Forms.Padding(4, 5, 4, 5);
-            this.Name = "Page08SummaryControl";
+            this.Name = "Page07SummaryControl";
             this.Size = new System.Drawing.Size(952, 751);
             ((System.ComponentModel.ISupportInitialize)(this.backgroundPicture)).EndInit();
             this.ResumeLayout(false);
