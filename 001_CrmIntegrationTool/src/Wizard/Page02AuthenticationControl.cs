@@ -69,8 +69,8 @@ namespace CrmIntegrationTool.Wizard
             // Index 0 is None, 1 is Basic and 2 is OAuth2, following the order of the Items list
             // in the designer. Reordering those items changes which panel shows and which branch
             // UpdateTemplate takes. None hides both panels.
-            panelBasic.Visible = comboAuthentication.SelectedIndex == 1;
-            panelOAuth2.Visible = comboAuthentication.SelectedIndex == 2;
+            panelBasic.Visible = comboAuthentication.SelectedIndex == (int)AuthenticationTypes.Basic;
+            panelOAuth2.Visible = comboAuthentication.SelectedIndex == (int)AuthenticationTypes.OAuth2;
         }
 
         private void TxtEndpoint_Enter(object sender, EventArgs e)
@@ -179,7 +179,7 @@ namespace CrmIntegrationTool.Wizard
 
             // This is set after InitializeComponent so SelectedIndexChanged fires and sets the
             // panel visibility. Basic is the starting method.
-            comboAuthentication.SelectedIndex = 1;
+            comboAuthentication.SelectedIndex = (int)AuthenticationTypes.Basic;
         }
 
         public void FocusFirstControl()
@@ -197,7 +197,7 @@ namespace CrmIntegrationTool.Wizard
 
             // Endpoints are checked only for OAuth2. Their labels would be hidden in the other
             // modes.
-            if (comboAuthentication.SelectedIndex == 2)
+            if (comboAuthentication.SelectedIndex == (int)AuthenticationTypes.OAuth2)
             {
                 ValidateEndpointUrl(txtAuthEndpoint, lblAuthEndpointValidation, ref validated);
                 ValidateEndpointUrl(txtTokenEndpoint, lblTokenEndpointValidation, ref validated);
@@ -231,7 +231,7 @@ namespace CrmIntegrationTool.Wizard
 
             // Only the Basic and OAuth2 branches write Parameters, and only OAuth2 writes
             // Scenarios. None leaves both as they were on the template.
-            if (comboAuthentication.SelectedIndex == 0) // None
+            if (comboAuthentication.SelectedIndex == (int)AuthenticationTypes.None)
             {
                 template.Authentication = new ProtocolAuthentication
                 {
@@ -241,7 +241,7 @@ namespace CrmIntegrationTool.Wizard
 
                 return;
             }
-            else if (comboAuthentication.SelectedIndex == 1)
+            else if (comboAuthentication.SelectedIndex == (int)AuthenticationTypes.Basic)
             {
                 var parameters = new List<ProtocolParameter>();
                 string authString;
