@@ -5,7 +5,6 @@ using System.Text;
 using CrmIntegration;
 using CrmIntegrationTool.ViewModel;
 using Newtonsoft.Json.Linq;
-using JTokenType = Newtonsoft.Json.Linq.JTokenType;
 using System.Windows.Forms;
 using ValueType = CrmIntegration.ValueType;
 
