@@ -224,7 +224,7 @@ namespace CrmIntegration
         /// </summary>
         public CrmIntegrationConfiguration GetSelected()
         {
-            var integration = Find("DEFAULT");
+            var integration = Find(CrmProcessorFactoryConst.DefaultIdentifier);
             if (integration == null)
             {
                 return null;

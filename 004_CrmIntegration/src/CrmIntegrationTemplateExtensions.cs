@@ -7,12 +7,12 @@ namespace CrmIntegration
     {
         public static bool IsReportCallSupported(this CrmIntegrationTemplate template)
         {
-            return template.Scenarios.Any(x => x.Id == "ReportCall");
+            return template.Scenarios.Any(x => x.Id == CrmProcessorConsts.ReportCallScenarioId);
         }
 
         public static bool IsReportChatSupported(this CrmIntegrationTemplate template)
         {
-            return template.Scenarios.Any(x => x.Id == "ReportChat");
+            return template.Scenarios.Any(x => x.Id == CrmProcessorConsts.ReportChatScenarioId);
         }
 
         internal static bool IsSkipped(this RequestItem requestItem, ProcessingContext context, IValueManager customManager)

@@ -115,7 +115,7 @@ namespace CrmIntegration
                     () =>
                         interactionType == InteractionTypes.Chat
                             ? Task.FromResult(new List<CrmSearchResult>())
-                            : CreateContactRecord(fullContactNumberCustomManager, "CreateContactRecord",
+                            : CreateContactRecord(fullContactNumberCustomManager, CrmProcessorConsts.CreateContactScenarioId,
                                 r => ResultContainsPhone(r, contactNumber) && ResultContainsName(r), token), token);
             }
             catch (Exception x)
@@ -139,7 +139,7 @@ namespace CrmIntegration
                 var customManager = _context.ValueManager.With(new EmailValueProvider(emailLowercase, result));
                 // E-mail lookups are every scenario whose Id starts with "LookupByEmail", for
                 // example "LookupByEmailContact".
-                var scenariosToProcess = _context.Template.Scenarios.Where(s => !string.IsNullOrEmpty(s.Id) && s.Id.StartsWith("LookupByEmail"));
+                var scenariosToProcess = _context.Template.Scenarios.Where(s => !string.IsNullOrEmpty(s.Id) && s.Id.StartsWith(CrmProcessorConsts.LookupByEmailScenarioIdPrefix));
                 return await GetContactInfoFromCrm(result, scenariosToProcess, customManager,
                     r => ResultContainsEmail(r, emailLowercase) && ResultContainsName(r),
                     () => Task.FromResult(new List<CrmSearchResult>()), token);
@@ -169,7 +169,7 @@ namespace CrmIntegration
                 var customManager = _context.ValueManager.With(variables);
                 // An empty number or e-mail skips that check, so a contact created with only a
                 // name and an e-mail is not rejected for lacking a phone.
-                return await CreateContactRecord(customManager, "CreateContactRecordFromClient", r =>
+                return await CreateContactRecord(customManager, CrmProcessorConsts.CreateContactFromClientScenarioId, r =>
                     (string.IsNullOrEmpty(contactNumber) || ResultContainsPhone(r, contactNumber))
                     && (string.IsNullOrEmpty(emailLowercase) || ResultContainsEmail(r, emailLowercase))
                     && ResultContainsName(r), token);
@@ -437,7 +437,7 @@ namespace CrmIntegration
                     scenarioVariables["CallEstablishedTimeLocalMillis"] = -1;
                 }
 
-                return await ExecuteScenarioWithRetries("ReportCall", scenarioVariables, token);
+                return await ExecuteScenarioWithRetries(CrmProcessorConsts.ReportCallScenarioId, scenarioVariables, token);
             }
             catch (Exception x)
             {
@@ -494,7 +494,7 @@ namespace CrmIntegration
                     ["DurationTimespan"] = duration,
                     ["Duration"] = string.Format((duration.TotalHours >= 1.0) ? "{0:h\\:mm\\:ss}" : "{0:mm\\:ss}", duration)
                 };
-                return await ExecuteScenarioWithRetries("ReportChat", scenarioVariables, token);
+                return await ExecuteScenarioWithRetries(CrmProcessorConsts.ReportChatScenarioId, scenarioVariables, token);
             }
             catch (Exception x)
             {
@@ -522,7 +522,7 @@ namespace CrmIntegration
                 // The scenario Id is built as "LookupFromCFD_<EntityType>_<QueryType>" from the
                 // enum names. Exactly one scenario must have that Id, or Single throws and the
                 // lookup returns empty.
-                string scenarioName = "LookupFromCFD_" + entityType.ToString() + "_" + cfdQueryType.ToString();
+                string scenarioName = CrmProcessorConsts.LookupFromCfdScenarioIdPrefix + entityType.ToString() + "_" + cfdQueryType.ToString();
                 IValueManager combinedValueManager = _context.ValueManager.With(variables);
                 FullResponseScenarioProcessor scenarioProcessor = new FullResponseScenarioProcessor(_context, _httpClientProvider, _sqlClientFactory, _noSqlClientFactory, combinedValueManager);
                 await scenarioProcessor.Execute(_context.Template.Scenarios.Single((ProtocolScenario s) => s.Id == scenarioName), token);

@@ -56,6 +56,6 @@ namespace CrmIntegration
             }
         }
         
-        public ICrmProcessorWrapper Default => Get("DEFAULT");
+        public ICrmProcessorWrapper Default => Get(CrmProcessorFactoryConst.DefaultIdentifier);
     }
 }
