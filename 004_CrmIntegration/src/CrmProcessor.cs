@@ -526,7 +526,7 @@ namespace CrmIntegration
                 IValueManager combinedValueManager = _context.ValueManager.With(variables);
                 FullResponseScenarioProcessor scenarioProcessor = new FullResponseScenarioProcessor(_context, _httpClientProvider, _sqlClientFactory, _noSqlClientFactory, combinedValueManager);
                 await scenarioProcessor.Execute(_context.Template.Scenarios.Single((ProtocolScenario s) => s.Id == scenarioName), token);
-                return (string)scenarioProcessor.Result;
+                return scenarioProcessor.Result;
             }
             catch (Exception x)
             {

@@ -115,7 +115,7 @@ namespace CrmIntegration
                     {
                         // MaxLength is an expression that is evaluated first. A result that is not
                         // an integer throws, and 0 or less means no limit.
-                        int maxLength = int.Parse(expressionEvaluator.ParseExpression(options.MaxLength, false).ToString());
+                        int maxLength = int.Parse(expressionEvaluator.ParseExpression(options.MaxLength, false));
                         if (maxLength > 0)
                         {
                             if (rawPhonebook.Length > maxLength)

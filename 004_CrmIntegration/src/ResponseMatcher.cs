@@ -142,7 +142,7 @@ namespace CrmIntegration
                     return PhoneMatcher.TelephoneMatches(pbxPhoneNumberString, crmPhoneNumberString, false, _context.OptionsStorage.PbxOptions.MaxCompareLength);
                 case MatchingType.Equals:
                     string crmNumber = obj?.ToString();
-                    string ethalonString = _context.ExpressionEvaluator.ParseExpression(rule.Ethalon, true, _customManager)?.ToString();
+                    string ethalonString = _context.ExpressionEvaluator.ParseExpression(rule.Ethalon, true, _customManager);
                     return crmNumber == ethalonString;
                 default:
                     throw new ArgumentException(string.Format("Unknown matching rule type: {0}", rule.MatchingType));

@@ -351,7 +351,7 @@ namespace CrmIntegration
                                         Log.Debug($"CRM:    '{item.Key}' = '{value}'");
                                     }
                                     _context.Debugger?.ScenarioRequestFormObtained(dictionary);
-                                    httpContent = new FormUrlEncodedContent((IEnumerable<KeyValuePair<string, string>>)dictionary);
+                                    httpContent = new FormUrlEncodedContent(dictionary);
                                     // Nowadays we have more and more variables with languages which are encoded like a%20b or a+b. In this cases .Net doesn't properly encode charset so we have stupid 400 Bad Request error!!!!!!
                                     httpContent.Headers.ContentType.CharSet = "utf-8";
                                 }
