@@ -29,7 +29,7 @@ namespace CrmIntegration
         /// <summary>
         /// Builds a new client per call with a Basic Authorization header and a JSON Accept header.
         /// </summary>
-        public Task<HttpClient> Create(CancellationToken c)
+        public Task<HttpClient> Create(CancellationToken token)
         {
             Log.Debug("CRM: Creating new HttpClient for Basic authentication");
 

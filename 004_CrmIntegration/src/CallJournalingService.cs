@@ -280,16 +280,16 @@ namespace CrmIntegration
 
                         // Refreshed on every event so contact lookups that finish after the call
                         // starts are picked up; a missing key sets the fields to null.
-                        ac.AttachedData.TryGetValue("public_lookup_displayname_override", out string pDisplayName);
-                        callData.ContactName = pDisplayName;
-                        ac.AttachedData.TryGetValue("public_crm_contact_raw_data", out string cRawData);
-                        callData.ContactRawData = cRawData;
+                        ac.AttachedData.TryGetValue("public_lookup_displayname_override", out string displayName);
+                        callData.ContactName = displayName;
+                        ac.AttachedData.TryGetValue("public_crm_contact_raw_data", out string contactRawData);
+                        callData.ContactRawData = contactRawData;
                     }
                     else if (ac.InternalParty != null && ac.InternalParty is ExternalLine)
                     {
                         CallData callData = _callDataMap.GetOrAdd(ac.CallID, (id) =>
                         {
-                            var cd = new CallData()
+                            var newCallData = new CallData()
                             {
                                 CallType = GetCallType(ac.IsInbound, isConnected),
                                 StartDt = DateTime.UtcNow,
@@ -302,9 +302,9 @@ namespace CrmIntegration
                             };
                             if (ac.DN is Extension)
                             {
-                                cd.AddExtension(ac.DN.Number);
+                                newCallData.AddExtension(ac.DN.Number);
                             }
-                            return cd;
+                            return newCallData;
                         });
                         if (isConnected && callData.EstablishedDt == DateTime.MinValue)
                         {

@@ -210,7 +210,7 @@ namespace CrmIntegration
         {
             string[] parameters = _phoneSystem
                 .GetParameters()
-                .Where(ten => ten.Name.StartsWith(ParamPrefix))
+                .Where(parameter => parameter.Name.StartsWith(ParamPrefix))
 				.Select(p => p.Value).ToArray();
 
             foreach (var p in parameters)
@@ -230,8 +230,8 @@ namespace CrmIntegration
                 return null;
             }
             
-            var clientTemplate = _crmTemplateProvider.GetByName(integration.TemplateName);
-            if (clientTemplate == null)
+            var template = _crmTemplateProvider.GetByName(integration.TemplateName);
+            if (template == null)
             {
                 return null;
             }
@@ -239,9 +239,9 @@ namespace CrmIntegration
             return integration;
         }
 
-        private string FormatName(string macAddress)
+        private string FormatName(string id)
         {
-            return $"{ParamPrefix}{macAddress.ToUpper()}";
+            return $"{ParamPrefix}{id.ToUpper()}";
         }
 
         public CrmIntegrationConfiguration Find(string id)

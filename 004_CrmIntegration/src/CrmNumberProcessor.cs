@@ -70,16 +70,16 @@ namespace CrmIntegration
                             var crmEntries = new List<PhoneBookEntry>(newMatch.Where(x => x.IsCrmEntry()));
                             foreach (var pbe in crmEntries)
                             {
-                                var crmC = crmSearchResult
+                                var crmContact = crmSearchResult
                                     .FirstOrDefault(x => x.ContactUrl == pbe.CrmContactData);
-                                if (crmC != null)
+                                if (crmContact != null)
                                 {
                                     // update contact
-                                    if (UpdatePbe(pbe, crmC))
+                                    if (UpdatePbe(pbe, crmContact))
                                         localMatchesChanged = true;
                                     // Removing a matched result leaves only the unmatched results
                                     // for the add loop below.
-                                    crmSearchResult.Remove(crmC);
+                                    crmSearchResult.Remove(crmContact);
                                     processed = true;
                                 }
                             }
@@ -274,11 +274,11 @@ namespace CrmIntegration
             {
                 // Reuses an existing entry with the same contact URL, so the same CRM contact does
                 // not produce duplicate entries.
-                var exEntry = tenant.GetPhoneBookEntries().ExtractFirstOrDefault(x => x.CrmContactData == contact.ContactUrl);
-                if (exEntry != null)
+                var existingEntry = tenant.GetPhoneBookEntries().ExtractFirstOrDefault(x => x.CrmContactData == contact.ContactUrl);
+                if (existingEntry != null)
                 {
-                    UpdatePbe(exEntry, contact);
-                    return exEntry;
+                    UpdatePbe(existingEntry, contact);
+                    return existingEntry;
                 }
 
                 using (var entry = tenant.CreatePhoneBookEntry())

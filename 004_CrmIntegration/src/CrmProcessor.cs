@@ -256,13 +256,13 @@ namespace CrmIntegration
                 Log.Trace("CRM: Ordering configuration not found, using scenario entity order 0 for entity '" + scenario.EntityId + "'");
                 return 0;
             });
-            foreach (ProtocolScenario scenario2 in scenarioList)
+            foreach (ProtocolScenario scenario in scenarioList)
             {
                 // One processor is reused for every scenario. Its Result is cleared first so each
                 // scenario's results are filtered and appended once; without the clear, earlier
                 // results would be added again.
                 scenarioProcessor.Result.Clear();
-                await scenarioProcessor.Execute(scenario2, token);
+                await scenarioProcessor.Execute(scenario, token);
                 result.AddRange(scenarioProcessor.Result.Where(r => filterResultsFunctor(r)));
             }
 

@@ -18,9 +18,9 @@ namespace CrmIntegration
 
         public CrmTemplateProvider(IPhoneSystem phoneSystem)
         {
-            string loginDataPath = phoneSystem.GetParameterValue("LEGACY_APPDATA_PATH");
+            string appDataPath = phoneSystem.GetParameterValue("LEGACY_APPDATA_PATH");
             _templatesFolder =
-                Path.Combine(loginDataPath, "Data", "Http", "Templates", "crm");
+                Path.Combine(appDataPath, "Data", "Http", "Templates", "crm");
         }
 
         /// <summary>

@@ -10,7 +10,7 @@ namespace CrmIntegration
         private readonly ProcessingContext _context;
         private readonly Func<NoAuthHttpClientProvider> _noAuthFactory;
         private readonly Func<ProcessingContext, ProtocolAuthentication, BasicAuthHttpClientProvider> _basicAuthFactory;
-        private readonly Func<ProcessingContext, ProtocolAuthentication, ScenarioAuthHttpClientProvider> _scenarionAuthFactory;
+        private readonly Func<ProcessingContext, ProtocolAuthentication, ScenarioAuthHttpClientProvider> _scenarioAuthFactory;
 
         public HttpClientProviderFactory(ProcessingContext context,
             Func<NoAuthHttpClientProvider> noAuthFactory,
@@ -19,7 +19,7 @@ namespace CrmIntegration
         {
             _noAuthFactory = noAuthFactory;
             _basicAuthFactory = basicAuthFactory;
-            _scenarionAuthFactory = scenarioAuthFactory;
+            _scenarioAuthFactory = scenarioAuthFactory;
             _context = context;
         }
 
@@ -36,7 +36,7 @@ namespace CrmIntegration
                 case AuthenticationType.Basic:
                     return _basicAuthFactory.Invoke(_context, _context.Template.Authentication);
                 case AuthenticationType.Scenario:
-                    return _scenarionAuthFactory.Invoke(_context, _context.Template.Authentication);
+                    return _scenarioAuthFactory.Invoke(_context, _context.Template.Authentication);
                 default:
                     // Any type outside No, Basic and Scenario is a configuration error and throws.
                     throw new ArgumentException($"Unknown auth type: {_context.Template.Authentication.Type}");

@@ -10,8 +10,8 @@ namespace CrmIntegration
     {
         IEnumerable<CrmIntegrationConfiguration> GetAll();
         CrmIntegrationConfiguration Find(string id);
-        bool Remove(CrmIntegrationConfiguration device);
-        void Save(CrmIntegrationConfiguration device);
+        bool Remove(CrmIntegrationConfiguration crmIntegration);
+        void Save(CrmIntegrationConfiguration crmIntegration);
         CrmIntegrationConfiguration GetSelected();
         event EventHandler<CrmIntegrationConfigurationEventArgs> Updated;
         event EventHandler<CrmIntegrationConfigurationEventArgs> Deleted;

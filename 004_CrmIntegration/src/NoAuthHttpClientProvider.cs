@@ -23,7 +23,7 @@ namespace CrmIntegration
         /// <summary>
         /// Returns a bare client from the factory, with no auth or Accept header added.
         /// </summary>
-        public Task<HttpClient> Create(CancellationToken c)
+        public Task<HttpClient> Create(CancellationToken token)
         {
             Log.Debug("CRM: Creating new HttpClient with no authentication");
             return Task.FromResult(_httpClientFactory.CreateClient());

@@ -7,7 +7,7 @@ namespace CrmIntegration
     {
         protected string ConnectionString { get; set; }
 
-        protected abstract Task<string> FilterToJson(string command, string database, string colection, CancellationToken token);
+        protected abstract Task<string> FilterToJson(string command, string database, string collection, CancellationToken token);
 
         protected abstract Task<string> InsertJsonObject(string insertCommandData, string database, string collection, CancellationToken token);
        

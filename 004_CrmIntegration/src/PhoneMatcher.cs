@@ -84,29 +84,29 @@ namespace CrmIntegration
         /// </summary>
         internal static string NormalizePhoneNumber(string input, NumberOptions options, EscapedExpressionEvaluator expressionEvaluator)
         {
-            string rawPhonebook = input;
+            string number = input;
 
-            rawPhonebook = Regex.Replace(rawPhonebook, @"[^+\d]+", "", RegexOptions.Compiled);
+            number = Regex.Replace(number, @"[^+\d]+", "", RegexOptions.Compiled);
 
             switch (options.Prefix)
             {
                 case InternationalPrefix.Off:
-                    if (rawPhonebook.StartsWith("+"))
-                        rawPhonebook = rawPhonebook.Substring(1);
-                    else if ((rawPhonebook.StartsWith("00")) && (rawPhonebook.Length > 5))
-                        rawPhonebook = rawPhonebook.Substring(2);
+                    if (number.StartsWith("+"))
+                        number = number.Substring(1);
+                    else if ((number.StartsWith("00")) && (number.Length > 5))
+                        number = number.Substring(2);
 
                     goto case InternationalPrefix.AsIs;
 
                 case InternationalPrefix.Plus:
-                    if ((rawPhonebook.StartsWith("00")) && (rawPhonebook.Length > 5))
-                        rawPhonebook = "+" + rawPhonebook.Substring(2);
+                    if ((number.StartsWith("00")) && (number.Length > 5))
+                        number = "+" + number.Substring(2);
 
                     goto case InternationalPrefix.AsIs;
 
                 case InternationalPrefix.Zeros:
-                    if (rawPhonebook.StartsWith("+"))
-                        rawPhonebook = "00" + rawPhonebook.Substring(1);
+                    if (number.StartsWith("+"))
+                        number = "00" + number.Substring(1);
 
                     goto case InternationalPrefix.AsIs;
 
@@ -118,8 +118,8 @@ namespace CrmIntegration
                         int maxLength = int.Parse(expressionEvaluator.ParseExpression(options.MaxLength, false));
                         if (maxLength > 0)
                         {
-                            if (rawPhonebook.Length > maxLength)
-                                rawPhonebook = rawPhonebook.Substring(rawPhonebook.Length - maxLength);
+                            if (number.Length > maxLength)
+                                number = number.Substring(number.Length - maxLength);
                         }
                     }
                     break;
@@ -127,7 +127,7 @@ namespace CrmIntegration
                 default:
                     throw new ArgumentException(string.Format("Unknown Prefix option: {0}", options.Prefix));
             }
-            return rawPhonebook;
+            return number;
         }
     }
 }

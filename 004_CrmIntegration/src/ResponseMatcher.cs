@@ -141,9 +141,9 @@ namespace CrmIntegration
                     string crmPhoneNumberString = obj?.ToString();
                     return PhoneMatcher.TelephoneMatches(pbxPhoneNumberString, crmPhoneNumberString, false, _context.OptionsStorage.PbxOptions.MaxCompareLength);
                 case MatchingType.Equals:
-                    string crmNumber = obj?.ToString();
+                    string crmValue = obj?.ToString();
                     string ethalonString = _context.ExpressionEvaluator.ParseExpression(rule.Ethalon, true, _customManager);
-                    return crmNumber == ethalonString;
+                    return crmValue == ethalonString;
                 default:
                     throw new ArgumentException(string.Format("Unknown matching rule type: {0}", rule.MatchingType));
             }
