@@ -92,7 +92,7 @@ namespace CrmIntegration
                         {
                             // Bounds how many ReportCall requests for this batch run in parallel;
                             // the batch is awaited in full before the next receive.
-                            int maxConcurrency = template.ConnectionOptions.MaxCouncurrentRequests;
+                            int maxConcurrency = template.ConnectionOptions.MaxConcurrentRequests;
                             int callAmount = callDataList.Count;
                             Log.Info($"CRM: about to report {callAmount} calls at maxConcurrency {maxConcurrency}");
                             var tasks = callDataList.Select<CallData, Func<Task>>(item => () =>

@@ -88,7 +88,7 @@ namespace CrmIntegration
                     }
 
                     var tasks = chats.Select<ChatConversation, Func<Task>>(chat => () => crmWrapper.Processor.ReportChat(ToChatEndedEvent(chat)));
-                    await Util.RunWithMaxDegreeOfConcurrency(crmWrapper.Template.ConnectionOptions.MaxCouncurrentRequests, tasks);
+                    await Util.RunWithMaxDegreeOfConcurrency(crmWrapper.Template.ConnectionOptions.MaxConcurrentRequests, tasks);
                 }
                 catch (Exception e)
                 {

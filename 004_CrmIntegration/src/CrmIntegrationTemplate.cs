@@ -61,6 +61,6 @@ namespace CrmIntegration
         }
 
         [XmlAttribute(AttributeName = "MaxConcurrentRequests")]
-        public int MaxCouncurrentRequests { get; set; }
+        public int MaxConcurrentRequests { get; set; }
     }
 }

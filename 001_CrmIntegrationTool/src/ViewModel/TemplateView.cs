@@ -86,18 +86,18 @@ namespace CrmIntegrationTool.ViewModel
         }
 
         /// <summary>
-        /// The property keeps the model's spelling "Councurrent", so renaming it here would break
-        /// the link between the displayed property and the model member.
+        /// The property keeps the spelling "Councurrent", since its name is what the property grid
+        /// shows.
         /// </summary>
         [System.ComponentModel.Category("Connection")]
         public int MaxCouncurrentRequests
         {
-            get => _template.ConnectionOptions.MaxCouncurrentRequests;
+            get => _template.ConnectionOptions.MaxConcurrentRequests;
             set
             {
-                if (_template.ConnectionOptions.MaxCouncurrentRequests != value)
+                if (_template.ConnectionOptions.MaxConcurrentRequests != value)
                 {
-                    _template.ConnectionOptions.MaxCouncurrentRequests = value;
+                    _template.ConnectionOptions.MaxConcurrentRequests = value;
                     OnPropertyChanged(nameof(MaxCouncurrentRequests));
                 }
             }

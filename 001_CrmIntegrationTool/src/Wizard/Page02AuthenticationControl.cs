@@ -226,7 +226,7 @@ namespace CrmIntegrationTool.Wizard
             };
             template.ConnectionOptions = new ConnectionOptions
             {
-                MaxCouncurrentRequests = 2
+                MaxConcurrentRequests = 2
             };
 
             // Only the Basic and OAuth2 branches write Parameters, and only OAuth2 writes
